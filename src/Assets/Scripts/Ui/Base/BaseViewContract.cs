@@ -1,0 +1,15 @@
+using Assets.Scripts.Domain.Repository;
+using Assets.Scripts.Ui.Util;
+using UniRx;
+using Utils.Subscriber;
+
+namespace Assets.Scripts.Ui.Base
+{
+    /// <summary>
+    /// Views give their error handler to subscribers.
+    /// </summary>
+    public interface BaseViewContract
+    {
+        IRxHttpResolution GetUiResolution();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Hero
+{
+    [Game]
+    public sealed class HeroComponent : Entitas.IComponent
+    {
+    }
+}

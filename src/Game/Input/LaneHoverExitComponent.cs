@@ -1,0 +1,7 @@
+namespace Game.Input
+{
+    [Input]
+    public sealed class LaneHoverExitComponent : Entitas.IComponent
+    {
+    }
+}
