@@ -269,7 +269,7 @@ public static class GameComponentsLookup {
         typeof(Game.Specials.PeriodicDamagingAura.PeriodicDamagingAuraTimeComponent),
         typeof(Game.Specials.Tackle.TackleComponent),
         typeof(Game.Team.TeamMaterialsComponent),
-        typeof(Game.Unit.UnitComponent),
+        typeof(Assets.Scripts.Game.Unit.UnitComponent),
         typeof(Game.Unit.UnitViewComponent),
         typeof(Game.Velocity.BaseVelocityComponent),
         typeof(Game.Velocity.BuffAllUnitsVelocityComponent),

@@ -2417,7 +2417,7 @@ public sealed class GameEntity : Entitas.Entity {
         }
     }
 
-    static readonly Game.Unit.UnitComponent unitComponent = new Game.Unit.UnitComponent();
+    static readonly Assets.Scripts.Game.Unit.UnitComponent unitComponent = new Assets.Scripts.Game.Unit.UnitComponent();
 
     public Game.Unit.UnitViewComponent unitView {
         get {

@@ -17,6 +17,7 @@ using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Game.Factory;
 using Login;
 using Assets.Scripts.Utils.Log;
+using Injection.Components;
 
 /// <summary>
 /// Splash view: builds the presenter from application services and switches between splash and main

@@ -1,3 +1,4 @@
+using System;
 using Data.Dao;
 using Data.Model.Responses;
 using Domain.Model;

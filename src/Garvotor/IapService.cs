@@ -96,7 +96,7 @@ namespace Garvotor
         /// </summary>
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
         {
-            var observable = Notification.CreateOnNext(UnityProductToIapProduct(e.purchasedProduct));
+            var observable = UniRx.Notification.CreateOnNext(UnityProductToIapProduct(e.purchasedProduct));
             PurchaseObservable.OnNext(observable);
             return PurchaseProcessingResult.Pending;
         }
@@ -105,7 +105,7 @@ namespace Garvotor
         {
             // Emits an error notification through OnNext instead of calling OnError, so the
             // subject stays open for later purchases.
-            Notification<IIapProduct> observable = Notification.CreateOnError<IIapProduct>(new Exception());
+            Notification<IIapProduct> observable = UniRx.Notification.CreateOnError<IIapProduct>(new Exception());
             PurchaseObservable.OnNext(observable);
         }
 

@@ -6,6 +6,6 @@ namespace Model
     /// </summary>
     public enum AttackType 
     {
-        Slash, Fire, Smash, Spark, UnitSpawn, UnitDeath, BombExplosion, Notes
+        Slash, Fire, Smash, Spark, UnitSpawn, UnitDeath, BombExplosion, Notes, Direct, Direct_Tower
     }
 }

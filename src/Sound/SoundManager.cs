@@ -96,9 +96,9 @@ namespace Sound
 
 			var channel = NotFound;
 
-			// A plain Play always takes a free channel, so the same sound can overlap itself on
+			// An Overlap play always takes a free channel, so the same sound can overlap itself on
 			// several channels.
-			if (action != SoundActions.Play)
+			if (action != SoundActions.Overlap)
 			{
 				// Only the first channel that ever held this id is found, even if that channel has
 				// stopped.

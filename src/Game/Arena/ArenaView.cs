@@ -1,6 +1,3 @@
-using Assets.Scripts.Game.Texts;
-using Assets.Scripts.Ui.Factories;
-using Assets.Scripts.Ui.Utils;
 using UnityEngine;
 
 namespace Game.Arena

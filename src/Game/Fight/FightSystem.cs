@@ -1,4 +1,3 @@
-using Assets.Scripts.Game.Superpowers;
 using Assets.Scripts.Game.Unit;
 using Assets.Scripts.Utils.Log;
 using DeterministicSimulation;

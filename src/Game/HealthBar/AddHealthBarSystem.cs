@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Scripts.Domain.Repository;
 using UnityEngine;
+using Entitas;
 
 namespace Game.HealthBar
 {

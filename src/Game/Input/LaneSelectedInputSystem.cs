@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Game.Factory;
+using Domain.Model;
 using DeterministicSimulation;
 using Entitas;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.Scripts;
 using Assets.Scripts.Extensions;
-using Assets.Scripts.Injection.Components;
+using Injection.Components;
 using DeterministicSimulation;
 
 namespace Game.Lane {

@@ -138,7 +138,7 @@ namespace Game.Player
         /// </summary>
         private IDeck BuildPlayerDeckModelFromRepo()
         {
-            PlayerUnitCollection playerUnitCollection = _playerUnitCollectionRepository.GetPlayerUnitCollection();
+            IPlayerUnitCollection playerUnitCollection = _playerUnitCollectionRepository.GetPlayerUnitCollection();
             IDeck deckModel = playerUnitCollection.GetDeck();
             IList<UnitSlot> userUnitsSlots = deckModel.GetUnitsSlots();
             List<UnitSlot> slots = Collections.Shuffle(userUnitsSlots.ToList());

@@ -1,8 +1,6 @@
 using System.Linq;
 using Assets.Scripts.Domain.Model;
-using Assets.Scripts.Domain.Model.Chest;
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Domain.Model.Ai;
 using Assets.Scripts.Utils.Log;
 using DomainPlayerChestBoard = Domain.Model.PlayerChestBoard;
 using DomainChestBoardType = Domain.Model.Chest.ChestBoardType;

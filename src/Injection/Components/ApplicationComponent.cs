@@ -5,22 +5,17 @@ using Assets.Scripts.Data.Mapper;
 using Data.Model.Responses;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Domain.Service;
 using Assets.Scripts.Game;
 using Assets.Scripts.Game.Battle.Connection;
 using Assets.Scripts.Game.Battle.Logic;
 using Assets.Scripts.Game.Battle.TestServer;
-using Assets.Scripts.Game.Cards;
 using Assets.Scripts.Game.Deploy;
 using Assets.Scripts.Game.Factory;
 using Assets.Scripts.Injection;
-using Assets.Scripts.Injection.Components;
-using Assets.Scripts.Injection.Module;
 using Assets.Scripts.Localization;
 using Assets.Scripts.Tutorial;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Mappers;
-using Assets.Scripts.Ui.Settings;
 using Assets.Scripts.Utils;
 using Garvotor;
 using Injection.Module;
@@ -289,8 +284,6 @@ namespace Injection.Components
             _scriptedAiPlayerMapperProvider = new ScopedLazyProvider<ScriptedAiPlayerMapper>(() =>
                 mapperModule.ProvideScriptedAiPlayerMapper(GetUnitDefinitionRepository(), GetUnitUpgradeDefinitionRepository()
                     ));
-            _gameSettingsProvider = new ScopedImmediateProvider<IGameSettings>(
-                () => applicationModule.ProvideGameSettings(GetApplicationContext()));
             // Sound effects and music use the same factory method, but each has its own provider
             // field. GetSoundFxManager and GetMusicManager each return the value held by their own
             // provider.

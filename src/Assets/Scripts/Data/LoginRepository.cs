@@ -53,7 +53,7 @@ namespace Assets.Scripts.Data
             _playerChestBoardResponseToPlayerChestBoardMapper = playerChestBoardResponseToPlayerChestBoardMapper;
         }
 
-        public UniRx.IObservable<LoginSuccessResult> Login(ApiConfigurationVersion apiConfigurationVersion, IUserCredentials userCredentials)
+        public IObservable<LoginSuccessResult> Login(ApiConfigurationVersion apiConfigurationVersion, IUserCredentials userCredentials)
         {
             var userCredentialsRequest = new UserCredentialsRequest
             {

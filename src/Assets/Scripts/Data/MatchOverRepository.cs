@@ -75,12 +75,12 @@ namespace Assets.Scripts.Data
                 .Do(_ => DLog.Info("End match success!"));
         }
 
-        private void OnClientError(Exception exception)
+        private void OnClientError(System.Exception exception)
         {
             DLog.ErrorFormat("Error in request!. {0}", exception.Message);
         }
 
-        private void OnDataMappingError(Exception exception)
+        private void OnDataMappingError(System.Exception exception)
         {
             DLog.ErrorFormat("Error in Mapping Match result!. {0}", exception.Message);
         }

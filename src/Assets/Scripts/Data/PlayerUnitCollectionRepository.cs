@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.Data.Client;
-using Assets.Scripts.Data.Storage;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Utils.Log;
@@ -110,7 +109,7 @@ namespace Assets.Scripts.Data
             return _playerUnitCollection;
         }
 
-        private void OnStoredCollectionLoadError(Exception exception)
+        private void OnStoredCollectionLoadError(System.Exception exception)
         {
             DLog.Exception(exception);
             DLog.Warning("Couldn't load player's collection from storage. Fetching a new one.");

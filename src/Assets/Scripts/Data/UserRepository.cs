@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Data.Client;
 using Assets.Scripts.Data.Mapper;
 using Assets.Scripts.Domain.Model;
@@ -37,7 +38,7 @@ namespace Assets.Scripts.Data
         /// Needs a user set by store first; reads _user.UserId and _user.SessionId when the request
         /// is built.
         /// </summary>
-        public UniRx.IObservable<User> UpdateUserProfile(string username, int age, string gender)
+        public IObservable<User> UpdateUserProfile(string username, int age, string gender)
         {
             var updateProfile = new UpdateUserProfileRequest()
             {

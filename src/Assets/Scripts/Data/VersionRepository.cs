@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Data.Client;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;

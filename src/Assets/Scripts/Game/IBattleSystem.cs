@@ -1,5 +1,4 @@
 using Assets.Scripts.Game.Battle.Logic;
-using Assets.Scripts.Game.Battle.Worker;
 using Assets.Scripts.Game.Simulation;
 using Domain.Model;
 using Entitas;

@@ -18,6 +18,7 @@ using Assets.Scripts.Game.Unit;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Utils.Log;
 using DeterministicSimulation;
+using Domain.Model;
 using Entitas;
 using Garvotor.Tutorial;
 using Object = System.Object;

@@ -6,6 +6,7 @@ using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Screens.Base;
 using Assets.Scripts.Ui.Widgets;
 using Assets.Scripts.Ui.Widgets.Tutorial;
+using Domain.Model;
 using Garvotor.Tutorial;
 using Garvotor.UI;
 using Injection.Components;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Domain.Model;
@@ -132,7 +133,7 @@ namespace Ui.Screens.OpenChest
 
             // One tick per second, one per reward card plus one for the coin card in slot 0; three
             // unit rewards give 4 ticks, indices 0 to 3.
-            UniRx.IObservable<long> observable =
+            IObservable<long> observable =
                 UniRx.Observable.Interval(System.TimeSpan.FromSeconds(1))
                     .Take(_chestReward.UnitRewards.Count + 1);
             observable.Subscribe((cardIndex) =>

@@ -7,7 +7,6 @@ using Ui.Screens.OpenChest;
 using Ui.Widgets.Shop;
 using UnityEngine;
 using Assets.Scripts.Ui.Components.PopUp;
-using Share.Domain.Shop;
 
 namespace Ui.Screens.Shop
 {

@@ -19,7 +19,6 @@ using Domain.Model;
 using Domain.Model.Ai;
 using DeterministicSimulation;
 using Assets.Scripts.Game.Fight.Strategy;
-using Unity;
 using Domain;
 
 namespace Ui.Screens.Splash

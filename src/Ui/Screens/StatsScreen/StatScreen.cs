@@ -176,44 +176,45 @@ namespace Ui.Screens.StatsScreen
 
         private void CreateRarityNames()
         {
-            _rarityNames = new string[(int)Rarity.LEN];
-            _rarityNames[(int)Rarity.Common] = "common";
-            _rarityNames[(int)Rarity.Rare] = "rare";
-            _rarityNames[(int)Rarity.Epic] = "epic";
-            _rarityNames[(int)Rarity.Legendary] = "legendary";
+            _rarityNames = new string[(int)RarityType.Legendary + 1];
+            _rarityNames[(int)RarityType.Normal] = "common";
+            _rarityNames[(int)RarityType.Rare] = "rare";
+            _rarityNames[(int)RarityType.Epic] = "epic";
+            _rarityNames[(int)RarityType.Legendary] = "legendary";
         }
 
         private void CreateRarityColors()
         {
-            _rarityColors = new Color[(int)Rarity.LEN];
-            _rarityColors[(int)Rarity.Common] = Colors.RarityNormalColor;
-            _rarityColors[(int)Rarity.Rare] = Colors.RarityRareColor;
-            _rarityColors[(int)Rarity.Epic] = Colors.RarityEpicColor;
-            _rarityColors[(int)Rarity.Legendary] = Colors.RarityLegendaryColor;
+            _rarityColors = new Color[(int)RarityType.Legendary + 1];
+            _rarityColors[(int)RarityType.Normal] = Colors.RarityNormalColor;
+            _rarityColors[(int)RarityType.Rare] = Colors.RarityRareColor;
+            _rarityColors[(int)RarityType.Epic] = Colors.RarityEpicColor;
+            _rarityColors[(int)RarityType.Legendary] = Colors.RarityLegendaryColor;
 
             // Title colors are the rarity colors brightened by 0.25 per channel with alpha
             // unchanged.
             var titleShift = new Color(0.25f, 0.25f, 0.25f, 0f);
-            _rarityTitleColors = new Color[(int)Rarity.LEN];
-            _rarityTitleColors[(int) Rarity.Common] = _rarityColors[(int) Rarity.Common] + titleShift;
-            _rarityTitleColors[(int) Rarity.Rare] = _rarityColors[(int) Rarity.Rare] + titleShift;
-            _rarityTitleColors[(int) Rarity.Epic] = _rarityColors[(int) Rarity.Epic] + titleShift;
-            _rarityTitleColors[(int) Rarity.Legendary] = _rarityColors[(int) Rarity.Legendary] + titleShift;
+            _rarityTitleColors = new Color[(int)RarityType.Legendary + 1];
+            _rarityTitleColors[(int) RarityType.Normal] = _rarityColors[(int) RarityType.Normal] + titleShift;
+            _rarityTitleColors[(int) RarityType.Rare] = _rarityColors[(int) RarityType.Rare] + titleShift;
+            _rarityTitleColors[(int) RarityType.Epic] = _rarityColors[(int) RarityType.Epic] + titleShift;
+            _rarityTitleColors[(int) RarityType.Legendary] = _rarityColors[(int) RarityType.Legendary] + titleShift;
         }
 
         private void CreateUniTypeDescriptions()
         {
-            _unitTypeDescription = new string[(int)UnitTransportType.LEN];
+            _unitTypeDescription = new string[(int)UnitTransportType.Flying + 1];
             _unitTypeDescription[(int)UnitTransportType.Ground] = "ground";
-            _unitTypeDescription[(int)UnitTransportType.Air] = "air";
+            _unitTypeDescription[(int)UnitTransportType.Flying] = "air";
         }
 
         private void CreateUnitTargetDescription()
         {
-            _unitTargetDescription = new string[(int)UnitTargetType.LEN];
-            _unitTargetDescription[(int)UnitTargetType.Ground] = "target_ground";
-            _unitTargetDescription[(int)UnitTargetType.Flying] = "target_air";
-            _unitTargetDescription[(int)UnitTargetType.Both] = "target_both";
+            // Indexed as StatPresenter maps target types: 0 ground, 1 air, 2 both.
+            _unitTargetDescription = new string[3];
+            _unitTargetDescription[0] = "target_ground";
+            _unitTargetDescription[1] = "target_air";
+            _unitTargetDescription[2] = "target_both";
         }
 
         private void CreateUnitRangeDescription()

@@ -13,7 +13,7 @@ namespace Ui.Widgets.Shop
     /// Card for one shop product. SetProduct must be called before Start, because Start builds the
     /// presenter from the stored product and reads its ProductId.
     /// </summary>
-    public class ShopSingleItemView : MonoBehaviour, IShopSingleItemView
+    public class ShopSingleItemView : MonoBehaviour, IShopSingleItemView, IShopItemView
     {
         private ShopProductModel _shopProduct;
 

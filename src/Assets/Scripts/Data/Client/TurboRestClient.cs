@@ -6,7 +6,6 @@ using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Utils.Log;
 using Data.Model.Requests;
 using Data.Model.Responses;
-using Domain.Model.Requests;
 using Garvotor.Json;
 using UniRx;
 using UnityEngine.Networking;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Domain.Model;
 using Domain.Model.Chest;

@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Domain.Model;
 using UniRx;
 

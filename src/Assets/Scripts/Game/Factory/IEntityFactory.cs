@@ -1,10 +1,8 @@
 using Assets.Scripts.Domain.Model;
-using Assets.Scripts.Game.Cards;
 using Assets.Scripts.Game.Simulation;
 using DeterministicSimulation;
 using Domain.Model;
 using UnityEngine;
-using UI.MessageSystem;
 using Assets.Scripts.Game.Time;
 
 namespace Assets.Scripts.Game.Factory

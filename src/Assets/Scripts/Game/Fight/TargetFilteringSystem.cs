@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Domain.Model;
+using Entitas;
 
 namespace Assets.Scripts.Game.Fight
 {
@@ -56,9 +57,9 @@ namespace Assets.Scripts.Game.Fight
 
         private bool CanAttackWithType(UnitTargetType targetType, GameEntity otherUnit)
         {
-            // Buildings can always be targeted, and None allows any target.
+            // Buildings can always be targeted, and Both allows any target.
             return otherUnit.isBuilding
-                   || targetType == UnitTargetType.None
+                   || targetType == UnitTargetType.Both
                    || (targetType == UnitTargetType.Flying && otherUnit.isFlying)
                    || (targetType == UnitTargetType.Ground && !otherUnit.isFlying);
         }

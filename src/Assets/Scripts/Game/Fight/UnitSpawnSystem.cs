@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Domain.Repository;
+using Entitas;
 
 namespace Assets.Scripts.Game.Fight
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DeterministicSimulation;
+using Entitas;
 
 namespace Assets.Scripts.Game.Gem
 {

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using DeterministicSimulation;
-using Desperado.UnityServer.Ticker.Step;
 using Entitas;
 
 namespace Assets.Scripts.Game.Movement {
     /// <summary>
-    /// On each step, moves units that are in the Move action along their velocity.
+    /// On each step, moves units that are in the Walk action along their velocity.
     /// </summary>
     public class MovementSystem : ReactiveSystem<GameEntity> {
         private readonly IGroup<GameEntity> _group;
@@ -21,7 +20,7 @@ namespace Assets.Scripts.Game.Movement {
             // Only entities with velocity, position and action are moved; other actions keep their
             // position.
             foreach (var e in _group.GetEntities()) {
-                if (e.action.Action == ActionEnum.Move) {
+                if (e.action.Action == Unit.Action.Walk) {
                     // This is fixed-point maths with the step's fixed delta, so it is
                     // deterministic; velocity 2 over 0.5 moves 1.
                     e.ReplacePosition(e.position.Value + e.velocity.Value * delta);

@@ -60,7 +60,7 @@ namespace Assets.Scripts.Game.Simulation
         public void Stop()
         {
             _running = false;
-            Time.timeScale = 1f;
+            UnityEngine.Time.timeScale = 1f;
         }
 
         public void Update(float realDeltaTime)
@@ -91,11 +91,11 @@ namespace Assets.Scripts.Game.Simulation
             {
                 float t = (difference - _minDifForTimeScale) / (_maxDifForTimeScale - _minDifForTimeScale);
                 float timeScale = Mathf.Lerp(MinTimeScale, MaxTimeScale, t);
-                Time.timeScale = timeScale;
+                UnityEngine.Time.timeScale = timeScale;
             }
-            else if (Time.timeScale > 1f)
+            else if (UnityEngine.Time.timeScale > 1f)
             {
-                Time.timeScale = 1f;
+                UnityEngine.Time.timeScale = 1f;
             }
         }
 

@@ -1,5 +1,4 @@
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Ui.Util;
 using UniRx;
 using Utils.Subscriber;
 

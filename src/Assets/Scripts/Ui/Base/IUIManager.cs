@@ -1,6 +1,5 @@
 using Assets.Scripts.Ui.Screens.Main;
 using DG.Tweening;
-using Ui.Screens.DevMenu;
 
 namespace Assets.Scripts.Ui.Base
 {

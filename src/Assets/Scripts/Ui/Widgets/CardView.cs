@@ -1,4 +1,3 @@
-using Assets.Scripts.Audio;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Ui.Models;
 using Assets.Scripts.Ui.Screens.CardSelection;
@@ -6,6 +5,7 @@ using DG.Tweening;
 using Domain.Model;
 using UnityEngine;
 using UnityEngine.UI;
+using Utils;
 
 namespace Assets.Scripts.Ui.Widgets
 {

@@ -1,4 +1,3 @@
-using Battle.Data;
 using Assets.Scripts.Game.Battle.Data;
 
 namespace Assets.Scripts.Game.Battle.Command

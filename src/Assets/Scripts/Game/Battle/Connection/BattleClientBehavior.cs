@@ -3,13 +3,10 @@ using Game.Battle.Connection;
 using UnityEngine;
 using Entitas;
 
-using Assets.Scripts.Game.Core;
 using Assets.Scripts.Game.Battle.Connection;
 using Injection.Components;
 using Assets.Scripts.Game.Factory;
-using Assets.Scripts.Player.Simulation;
 using Assets.Scripts.Utils.Log;
-using Assets.Scripts.Game.UI;
 
 namespace Assets.Scripts.Game.Battle.Connection
 {
@@ -33,7 +30,7 @@ namespace Assets.Scripts.Game.Battle.Connection
 		public void Update()
 		{
 			if(_isRunning)
-				_battleClient.Update(Time.unscaledDeltaTime);
+				_battleClient.Update(UnityEngine.Time.unscaledDeltaTime);
 		}
 
 		public void Resume () {

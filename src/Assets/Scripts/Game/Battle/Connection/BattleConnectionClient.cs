@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Battle.Connection.Connector;
-using Communication.Connection;
 
 using UnityEngine;
 
@@ -14,11 +12,9 @@ using Assets.Scripts.Game.Battle.Connection;
 using Assets.Scripts.Game.Battle.Connection.Connector;
 using Injection.Components;
 using Assets.Scripts.Game.Factory;
-using Assets.Scripts.Player.Simulation;
 using Assets.Scripts.Game.Battle.Data;
 using Garvotor.Json;
 using Assets.Scripts.Utils;
-using Assets.Scripts.NetworkCommunication.Helpers;
 
 namespace Assets.Scripts.Game.Battle.Connection
 {

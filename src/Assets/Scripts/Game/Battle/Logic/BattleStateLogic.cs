@@ -1,3 +1,4 @@
+using Assets.Scripts.Game.Battle.Connection;
 using Assets.Scripts.Game.Battle.Command;
 using Assets.Scripts.Game.Battle.Connection.Connector;
 using Assets.Scripts.Utils.State;

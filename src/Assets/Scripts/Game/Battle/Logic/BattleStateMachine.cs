@@ -7,7 +7,6 @@ using Assets.Scripts.Game.Battle.Connection.Connector;
 using Assets.Scripts.Game.Battle.Data;
 using Assets.Scripts.Game.Battle.Logic.States;
 using Assets.Scripts.Game.Factory;
-using Assets.Scripts.Utils.Helper;
 using Assets.Scripts.Utils.Log;
 using Assets.Scripts.Utils.State;
 using Domain.Repository;

@@ -15,7 +15,7 @@ namespace Assets.Scripts.Game.Battle.Logic
         public void Update()
         {
             // Uses scaled frame time, so the time scale also affects the battle update.
-            _battleStateMachine.Update(Time.deltaTime);
+            _battleStateMachine.Update(UnityEngine.Time.deltaTime);
         }
     }
 }

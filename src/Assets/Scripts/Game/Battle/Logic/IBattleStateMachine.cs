@@ -1,6 +1,5 @@
 using Assets.Scripts.Game.Battle.Data;
 using Assets.Scripts.Game.Battle.TestServer;
-using Assets.Scripts.Game.Connection;
 using Assets.Scripts.Utils.State;
 
 namespace Assets.Scripts.Game.Battle.Logic

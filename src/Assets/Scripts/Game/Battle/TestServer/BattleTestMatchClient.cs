@@ -189,7 +189,7 @@ namespace Assets.Scripts.Game.Battle.TestServer
                         {
                             // A repeated login is rejected by returning false. The waiting-client
                             // loop then drops this client.
-                            if (state != BattleTestMatchClientState.Connected) return false;
+                            if (state != BattleTestMatchClientState.WaitingLogin) return false;
                             var cmdLogin = (BattleCommandLogin)cmd;
                             clientVersion = cmdLogin.ClientVersion;
 

@@ -53,7 +53,7 @@ namespace Assets.Scripts.Game.Battle.TestServer
         {
             // With unscaled time, pausing or slowing the game does not stretch the 0.2 second tick
             // interval.
-            _battleTestServer.Update(Time.unscaledDeltaTime);
+            _battleTestServer.Update(UnityEngine.Time.unscaledDeltaTime);
         }
 
         public void OnGUI()

@@ -2,7 +2,6 @@ using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Mappers;
 using Assets.Scripts.Ui.Models;
-using Assets.Scripts.Ui.Widgets._Card.View;
 using Assets.Scripts.Utils.Log;
 using Domain.Model;
 using Garvotor.Tutorial;
@@ -237,7 +236,7 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
             List<UnitDefinition> unitDefinitions = _unitDefinitionRepository.GetAllUnitDefinitions();
             foreach (var unitDefinition in unitDefinitions)
             {
-                cardsModels.Add(new CardModel(unitDefinition.Code));
+                cardsModels.Add(new CardModel(unitDefinition.Code, 0, 0, 0, 0, 0, false, 0, 0));
             }
 
             return cardsModels;

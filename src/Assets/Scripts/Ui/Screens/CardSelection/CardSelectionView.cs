@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using Assets.Scripts.Domain.Model;
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Factory.Tutorial;
 using Assets.Scripts.Tutorial;
 using Assets.Scripts.Ui;
 using Assets.Scripts.Ui.Screens.Base;
 using Assets.Scripts.Ui.Base;
+using Assets.Scripts.Ui.Mappers;
 using Assets.Scripts.Ui.Models;
 using Assets.Scripts.Ui.Screens.StatsScreen;
 using Assets.Scripts.Ui.Widgets;
@@ -16,7 +16,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Injection.Components;
-using Assets.Scripts.Sound;
+using Sound;
 using DG.Tweening;
 
 namespace Assets.Scripts.Ui.Screens.CardSelection
@@ -127,7 +127,7 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
                 IUnitDefinitionRepository unitRepository = component.GetUnitDefinitionRepository();
                 IPlayerUnitCollectionRepository collectionRepository = component.GetPlayerUnitCollectionRepository();
                 IArenaRepository arenaRepository = component.GetArenaRepository();
-                ICardMapper cardMapper = component.GetCardMapper();
+                CardMapper cardMapper = component.GetCardMapper();
                 Garvotor.Tutorial.ITutorialManager tutorialManager = component.GetTutorialManager();
                 IUserRepository userRepository = component.GetUserRepository();
 
@@ -396,24 +396,24 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
 
         public void SetModelInDeckCardSelected(CardModel model, UnitDefinition unitDefinition, IPlayer player)
         {
-            _deckCardView.ReplaceModel(model, unitDefinition, player);
+            _deckCardView.ReplaceModel(model, unitDefinition, player, false);
         }
 
         public void SetModelInCollectionCardSelected(CardModel model, UnitDefinition unitDefinition, IPlayer player)
         {
-            _collectionCardView.ReplaceModel(model, unitDefinition, player);
+            _collectionCardView.ReplaceModel(model, unitDefinition, player, false);
         }
 
         public void SetModelInReplaceCard(CardModel model, UnitDefinition unitDefinition, IPlayer player)
         {
-            _replaceCardView.ReplaceModel(model, unitDefinition, player);
+            _replaceCardView.ReplaceModel(model, unitDefinition, player, false);
         }
 
         public void SetModelInSelector(bool isDeckSelected, CardModel model, UnitDefinition unitDefinition, IPlayer player)
         {
             _cardSelector.IsInDeck = isDeckSelected;
             _cardSelector.gameObject.SetActive(true);
-            _cardSelector.ReplaceModel(model, unitDefinition, player);
+            _cardSelector.ReplaceModel(model, unitDefinition, player, false);
             // The selector is placed over the picked card, so the matching deck or collection card
             // view must have been set by an earlier selection.
             _cardSelector.transform.position = isDeckSelected ? _deckCardView.transform.position : _collectionCardView.transform.position;

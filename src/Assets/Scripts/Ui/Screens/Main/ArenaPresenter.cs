@@ -1,6 +1,7 @@
 using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Domain.Repository;
 using Assets.Scripts.Game.Battle.Connection;
+using Assets.Scripts.Game.Battle.Connection.Connector;
 using Assets.Scripts.Ui.Base;
 using Domain.Model;
 using Garvotor.Tutorial;
@@ -58,7 +59,7 @@ namespace Assets.Scripts.Ui.Screens.Main
             {
                 // A click while the client is not idle disconnects it and does not open the
                 // battle, so the player must press again once it is back to idle.
-                if (_battleClient.State == ConnectorState.Idle)
+                if (_battleClient.State == BattleConnectionState.Disconnected)
                 {
                     lambda();
                     GetView().TransitionToBattle();

@@ -5,7 +5,7 @@ using Garvotor.Tutorial;
 using Injection.Components;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Sound;
+using Sound;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using Assets.Scripts.Data.Log.Amplitude;
 using Assets.Scripts.Domain.Repository;
-using Assets.Scripts.Game.Analytics;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Screens.Base;
 using Injection.Components;

@@ -75,7 +75,7 @@ namespace Assets.Scripts.Ui.Widgets.Tutorial
             };
             // The key goes in under the "tutorial" template parameter, and the label's own
             // template builds the shown text.
-            Body.GetComponent<LabelLocalization>().RefreshTemplateLabel(parameters);
+            Body.GetComponent<LabelLocalization>().RefreshTemplate(parameters);
         }
 
         private void ShowTitle()
@@ -90,7 +90,7 @@ namespace Assets.Scripts.Ui.Widgets.Tutorial
             {
                 {TutorialLocalizationTemplateKey, _billBoardInfo.TitleKey}
             };
-            Title.GetComponent<LabelLocalization>().RefreshTemplateLabel(parameters);
+            Title.GetComponent<LabelLocalization>().RefreshTemplate(parameters);
             Title.gameObject.SetActive(true);
         }
 

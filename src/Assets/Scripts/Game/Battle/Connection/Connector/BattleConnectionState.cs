@@ -1,7 +1,6 @@
 using Assets.Scripts.Game.Battle.Command;
 using Assets.Scripts.Game.Battle.Data;
 using Assets.Scripts.Game.Battle.TestServer;
-using Assets.Scripts.Game.Connection;
 
 namespace Assets.Scripts.Game.Battle.Connection.Connector
 {

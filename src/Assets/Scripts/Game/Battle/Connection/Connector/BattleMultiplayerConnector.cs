@@ -12,7 +12,6 @@ using Garvotor.Json;
 using LiteNetLib;
 using LiteNetLib.Utils;
 
-using Assets.Scripts.NetworkCommunication.Helpers;
 
 namespace Assets.Scripts.Game.Battle.Connection.Connector
 {

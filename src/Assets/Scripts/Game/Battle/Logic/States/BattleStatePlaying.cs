@@ -3,7 +3,6 @@ using Assets.Scripts.Game.Battle.Command;
 using Assets.Scripts.Game.Battle.Connection;
 using Assets.Scripts.Game.Battle.Connection.Connector;
 using Assets.Scripts.Game.Factory;
-using Assets.Scripts.Utils.Helper;
 using Assets.Scripts.Utils.Log;
 using DeterministicSimulation;
 using Entitas;

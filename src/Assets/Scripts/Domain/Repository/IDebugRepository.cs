@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Domain.Repository
+{
+    /// <summary>
+    /// Server calls for debugging; it has none yet.
+    /// </summary>
+    public interface IDebugRepository
+    {
+    }
+}

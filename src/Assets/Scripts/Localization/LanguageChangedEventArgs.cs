@@ -1,0 +1,11 @@
+using System;
+
+namespace Assets.Scripts.Localization
+{
+    /// <summary>
+    /// Sent when the current language changes, so labels reload their texts.
+    /// </summary>
+    public class LanguageChangedEventArgs : EventArgs
+    {
+    }
+}

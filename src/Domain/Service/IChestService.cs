@@ -1,0 +1,12 @@
+using Domain.Model.Chest;
+
+namespace Domain.Service
+{
+    /// <summary>
+    /// Finds what a chest holds.
+    /// </summary>
+    public interface IChestService
+    {
+        ChestDefinition GetChestDefinitionBy(ChestType chestType, int arena);
+    }
+}
