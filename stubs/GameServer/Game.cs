@@ -259,7 +259,8 @@ namespace GameServer
 
         /// <summary>
         /// A new player: the starter coins, units and deck, rating 0, level 1, no crowns, the full
-        /// tutorial board (its chests ready at once) and an empty crown board.
+        /// tutorial board (its chests ready at once) and an empty crown board; with the setting
+        /// NewPlayersSkipTutorial, an empty tutorial board and a username, as after the tutorial.
         /// </summary>
         private Player NewPlayer(string userId, string token)
         {
@@ -277,9 +278,13 @@ namespace GameServer
             player.Units.AddRange(starter["units"].Select(code => new OwnedUnit { Code = (string)code }));
             player.Deck.AddRange(starter["deck"].Select(code => (string)code));
             var ordinal = 0;
-            foreach (var chestType in _match["tutorialChests"])
+            foreach (var chestType in _settings.NewPlayersSkipTutorial ? new JArray() : _match["tutorialChests"])
             {
                 player.TutorialBoard.Add(new Slot { Ordinal = ordinal++, ChestType = (string)chestType, OpenAt = DateTime.UtcNow });
+            }
+            if (_settings.NewPlayersSkipTutorial)
+            {
+                player.Username = "Jugador " + userId;
             }
             _players[userId] = player;
             return player;

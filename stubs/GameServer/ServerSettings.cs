@@ -37,6 +37,11 @@ namespace GameServer
         public int SessionLifetimeSeconds;
 
         /// <summary>
+        /// New players start as if they had played the tutorial: no tutorial board, a username.
+        /// </summary>
+        public bool NewPlayersSkipTutorial;
+
+        /// <summary>
         /// Folder of the data files; by default Data beside the assembly.
         /// </summary>
         [JsonIgnore]
