@@ -7,6 +7,7 @@ using System.Linq;
 using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Widgets;
 using Game.Lane;
+using Ui.Widgets;
 using Ui.Screens.Battle;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -22,8 +23,8 @@ namespace Host
     {
         public const string Help =
             "commands: frames N | seconds S | click NAME | tap NAME | type NAME TEXT | toggle NAME on|off | " +
-            "slider NAME VALUE | drag SLOT LANE | screens | quit   (NAME: an object's name, \"Parent/Name\", " +
-            "or the text a button shows)";
+            "slider NAME VALUE | scroll NAME X | drag SLOT LANE | screens | quit   (NAME: an object's name, \"Parent/Name\", " +
+            "or the text or picture a button shows; a parent may be named by a picture it shows)";
 
         private readonly TextWriter _output;
 
@@ -79,6 +80,9 @@ namespace Host
                 case "slider":
                     Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
                     break;
+                case "scroll":
+                    Scroll(Find(words[1]), float.Parse(words[2], CultureInfo.InvariantCulture));
+                    break;
                 case "drag":
                     Drag(int.Parse(words[1]), int.Parse(words[2]));
                     break;
@@ -108,8 +112,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The most recent active object with that name (or path), or whose own or child Text shows
-        /// that text, that can be clicked, typed into or set.
+        /// The most recent active object with that name (or path), or whose own or child Text or
+        /// Image shows that text or picture (sprite), that can be clicked, typed into or set.
         /// </summary>
         public static GameObject Find(string name)
         {
@@ -127,7 +131,8 @@ namespace Host
         {
             for (var i = path.Length - 1; i >= 0; i--)
             {
-                if (transform == null || NameOf(transform.gameObject) != path[i])
+                if (transform == null || NameOf(transform.gameObject) != path[i] &&
+                    (i == path.Length - 1 || !Pictures(transform.gameObject, path[i])))
                 {
                     return false;
                 }
@@ -139,7 +144,12 @@ namespace Host
         private static bool Shows(GameObject gameObject, string text)
         {
             return gameObject.GetComponent<IPointerClickHandler>() != null &&
-                   gameObject.GetComponentsInChildren<Text>().Any(label => label.text == text);
+                   (gameObject.GetComponentsInChildren<Text>().Any(label => label.text == text) || Pictures(gameObject, text));
+        }
+
+        private static bool Pictures(GameObject gameObject, string sprite)
+        {
+            return gameObject.GetComponentsInChildren<Image>().Any(image => image.sprite != null && image.sprite.name == sprite);
         }
 
         private static string NameOf(GameObject gameObject)
@@ -171,6 +181,27 @@ namespace Host
         }
 
         /// <summary>
+        /// Drags a scroll view across to the horizontal position x (0 to 1) as a finger does: through
+        /// its drag handlers, in small moves, the content moving against the finger.
+        /// </summary>
+        private static void Scroll(GameObject target, float x)
+        {
+            var scrollRect = target.GetComponent<ScrollRect>();
+            var pointer = new PointerEventData(EventSystem.current) { dragging = true };
+            Array.ForEach(target.GetComponents<IBeginDragHandler>(), handler => handler.OnBeginDrag(pointer));
+            var step = x > scrollRect.normalizedPosition.x ? 0.01f : -0.01f;
+            scrollRect.velocity = new Vector2(step > 0 ? -1000f : 1000f, 0f);
+            while (scrollRect.normalizedPosition.x != x)
+            {
+                var next = scrollRect.normalizedPosition.x + step;
+                next = step > 0 ? Math.Min(x, next) : Math.Max(x, next);
+                scrollRect.normalizedPosition = new Vector2(next, scrollRect.normalizedPosition.y);
+            }
+            Array.ForEach(target.GetComponents<IEndDragHandler>(), handler => handler.OnEndDrag(pointer));
+            scrollRect.velocity = Vector2.zero;
+        }
+
+        /// <summary>
         /// Drags the battle's hand card in that slot onto the lane with that number, a quarter of
         /// the way along it, through the card's own drag handlers.
         /// </summary>
@@ -179,7 +210,8 @@ namespace Host
             var battleScreen = FindComponent<BattleScreen>();
             var lane = Engine.Objects.Select(o => o.GetComponent<LaneView>())
                 .First(view => view != null && view.GetNumber() == laneNumber);
-            var world = lane.transform.TransformPoint(new Vector3(0f, 0f, lane.Length / 4f));
+            // The lane runs along its z axis from the player's end at -Length/2.
+            var world = lane.transform.TransformPoint(new Vector3(0f, 0f, -lane.Length / 4f));
             Vector2 screen = Camera.main.WorldToScreenPoint(world);
             var card = battleScreen.Cards[slot];
             var pointer = new PointerEventData(EventSystem.current) { position = screen, dragging = true };
@@ -206,9 +238,19 @@ namespace Host
                 foreach (var child in screen.GetComponentsInChildren<Transform>())
                 {
                     var text = child.GetComponent<Text>();
-                    if (text != null && !string.IsNullOrEmpty(text.text))
+                    if (text != null && text.enabled && text.color.a > 0f && !string.IsNullOrEmpty(text.text))
                     {
                         _output.WriteLine("  " + NameOf(child.gameObject) + ": " + text.text.Replace("\n", " / "));
+                    }
+                    var image = child.GetComponent<Image>();
+                    if (image != null && image.sprite != null)
+                    {
+                        _output.WriteLine("  " + NameOf(child.gameObject) + ": <" + image.sprite.name + ">");
+                    }
+                    var state = State(child);
+                    if (state != null)
+                    {
+                        _output.WriteLine("  " + NameOf(child.gameObject) + " = " + state);
                     }
                     var button = child.GetComponent<Button>();
                     if (button != null)
@@ -217,6 +259,21 @@ namespace Host
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// What a switch or toggle (on, off) or a slider (its value) shows; null for anything else.
+        /// </summary>
+        private static string State(Transform control)
+        {
+            var toggleView = control.GetComponent<ToggleView>();
+            var toggle = control.GetComponent<Toggle>();
+            var slider = control.GetComponent<Slider>();
+            if (toggleView != null || toggle != null)
+            {
+                return (toggleView != null ? toggleView.IsOn() : toggle.isOn) ? "on" : "off";
+            }
+            return slider != null ? slider.value.ToString(CultureInfo.InvariantCulture) : null;
         }
     }
 }

@@ -8,6 +8,7 @@ using Assets.Scripts.Ui.Base;
 using Assets.Scripts.Ui.Screens.Main;
 using Assets.Scripts.Ui.Screens.TopView;
 using Assets.Scripts.Ui.Widgets;
+using Assets.Scripts.Ui.Widgets.Tutorial;
 using Data;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,6 +32,13 @@ namespace Host
             }
             Resources.Register("Materials/TutorialHighlight", new Material { name = "TutorialHighlight" });
             Ui("UI/Views/Tutorial/HandTutorial");
+            var hint = Ui("UI/Views/Tutorial/GenericTutorial", typeof(BillboardHint)).GetComponent<BillboardHint>();
+            Label(hint.Title, "TID_{tutorial}");
+            Label(hint.Body, "TID_{tutorial}");
+            foreach (var expression in Enum.GetNames(typeof(BillBoardExpression)))
+            {
+                Child(hint.ImageHolder, expression).SetActive(false);
+            }
             RegisterStart();
             RegisterBattle();
             RegisterTutorial();

@@ -34,7 +34,9 @@ namespace Host
             var mainCamera = new GameObject("Main Camera");
             mainCamera.tag = "MainCamera";
             mainCamera.AddComponent<Camera>();
-            mainCamera.transform.position = new Vector3(0f, 20f, 5f);
+            // Top-down over the battlefield at the origin: its lanes (along z) are in view and 20
+            // units below, within the battle screen's 100-unit ray.
+            mainCamera.transform.position = new Vector3(0f, 20f, 0f);
             mainCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
             mainCamera.GetComponent<Camera>().orthographicSize = 8f;
             new GameObject("Tutorial-overlay").transform.SetParent(mainCamera.transform, false);

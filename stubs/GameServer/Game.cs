@@ -258,8 +258,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A new player: the starter coins, units and deck, rating 0, level 1, no crowns, the full
-        /// tutorial board (its chests ready at once) and an empty crown board; with the setting
+        /// A new player: the starter coins, units, copies and deck, rating 0, level 1, the full tutorial
+        /// board (its chests ready at once), NewPlayersCrowns crowns (none by default; a full row puts
+        /// a ready chest on the crown board, else it is empty); with the setting
         /// NewPlayersSkipTutorial, an empty tutorial board and a username, as after the tutorial.
         /// </summary>
         private Player NewPlayer(string userId, string token)
@@ -275,7 +276,7 @@ namespace GameServer
                 Token = string.IsNullOrEmpty(token) ? Guid.NewGuid().ToString("N") : token,
                 Coins = (int)starter["coins"]
             };
-            player.Units.AddRange(starter["units"].Select(code => new OwnedUnit { Code = (string)code }));
+            player.Units.AddRange(starter["units"].Select(code => new OwnedUnit { Code = (string)code, Copies = (int?)starter["copies"][(string)code] ?? 0 }));
             player.Deck.AddRange(starter["deck"].Select(code => (string)code));
             var ordinal = 0;
             foreach (var chestType in _settings.NewPlayersSkipTutorial ? new JArray() : _match["tutorialChests"])
@@ -285,6 +286,11 @@ namespace GameServer
             if (_settings.NewPlayersSkipTutorial)
             {
                 player.Username = "Jugador " + userId;
+            }
+            player.Crowns = Math.Min(_settings.NewPlayersCrowns, LimitCrowns);
+            if (player.Crowns == LimitCrowns)
+            {
+                player.CrownBoard.Add(new Slot { Ordinal = 0, ChestType = "Crown", OpenAt = DateTime.UtcNow });
             }
             _players[userId] = player;
             return player;

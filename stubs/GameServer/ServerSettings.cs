@@ -42,6 +42,11 @@ namespace GameServer
         public bool NewPlayersSkipTutorial;
 
         /// <summary>
+        /// Crowns a new player starts with; a full row puts a ready crown chest on the crown board.
+        /// </summary>
+        public int NewPlayersCrowns;
+
+        /// <summary>
         /// Folder of the data files; by default Data beside the assembly.
         /// </summary>
         [JsonIgnore]

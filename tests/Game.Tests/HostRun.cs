@@ -52,6 +52,17 @@ namespace Tests
             get { return _output.ToString(); }
         }
 
+        /// <summary>
+        /// Quits the host and starts it again on the same data folder and server, as a player who
+        /// restarts the game.
+        /// </summary>
+        public void Restart()
+        {
+            Engine.Reset();
+            Contexts.sharedInstance = new Contexts();
+            Scene.Load(DataFolder, Server.BaseUrl);
+        }
+
         public void RunSeconds(float seconds)
         {
             for (var time = 0f; time < seconds; time += FrameSeconds)

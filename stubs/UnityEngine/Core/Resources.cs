@@ -6,10 +6,11 @@ namespace UnityEngine
 {
     /// <summary>
     /// Assets by path. The host registers placeholder prefabs and assets; Load finds them, a missing path gives null.
+    /// Paths ignore case, as in Unity.
     /// </summary>
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Makes a new prefab asset (a GameObject outside the scene) and registers it under the path.</summary>
         public static GameObject CreatePrefab(string path)
@@ -52,7 +53,7 @@ namespace UnityEngine
             List<T> found = new List<T>();
             foreach (KeyValuePair<string, Object> entry in _assets)
             {
-                if (entry.Key == path || entry.Key.StartsWith(folder, StringComparison.Ordinal))
+                if (string.Equals(entry.Key, path, StringComparison.OrdinalIgnoreCase) || entry.Key.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
                 {
                     T asset = Match(entry.Value, typeof(T)) as T;
                     if (asset != null)

@@ -125,12 +125,12 @@ namespace Ui.Screens.Splash
         }
 
         /// <summary>
-        /// A retry subscribes to nothing: the returned observable is discarded, so none of the
-        /// initialization steps run again from here.
+        /// A retry runs the initialization steps again, ending in the same error and completion
+        /// handlers as the first run.
         /// </summary>
         public void AcceptActionWhenError()
         {
-            InitializeApplication();
+            InitializeApplication().Subscribe(_ => { }, OnInitializationError, OnInitializationSequenceComplete);
         }
 
         /// <summary>

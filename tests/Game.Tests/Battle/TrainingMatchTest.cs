@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Domain.Model;
+using Xunit;
+
+namespace Tests.Battle
+{
+    public class TrainingMatchTest
+    {
+        [Fact]
+        public void ATrainingMatchAgainstTheAiRunsFromTheArenaToTheMatchOverScreenAndBack()
+        {
+            using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
+            {
+                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.Do("frames 2", "click TrainingButton");
+                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the battle screen");
+                var game = Contexts.sharedInstance.game;
+                var spawns = new List<string>();
+                game.GetGroup(GameMatcher.SpawnUnit).OnEntityAdded += (group, entity, index, component) =>
+                    spawns.Add((entity.spawnUnit.Enemy ? "bot " : "me ") + entity.spawnUnit.Unit.GetCode() + " " +
+                               entity.spawnUnit.Lane);
+
+                // Gems fill up to the maximum of 10; a unit card is dragged onto lane 0.
+                host.Do("seconds 12");
+                Assert.Contains("GemText: 10", host.Screens());
+                var slot = game.GetGroup(GameMatcher.Slot).GetEntities()
+                    .First(entity => !entity.isEnemy && !entity.slot.Unit.GetCode().StartsWith("ITMA")).slot;
+                int position = slot.Position, cost = slot.Unit.GetStats().Cost;
+                var code = slot.Unit.GetCode();
+                host.Do("drag " + position + " 0", "frames 3");
+                Assert.Contains("GemText: " + (10 - cost), host.Screens());
+
+                // A right answer earns 2 gems, a wrong one nothing.
+                host.Do("click París", "frames 3");
+                Assert.Contains("GemText: " + (12 - cost), host.Screens());
+                Assert.Contains("QuestionResultText: ¡Correcto!", host.Screens());
+                host.Do("seconds 6", "click Cinco", "frames 3");
+                Assert.Contains("QuestionResultText: Incorrecto", host.Screens());
+                host.Do("drag " + (position + 1) % 4 + " 2", "seconds 1");
+
+                host.RunUntil(() => game.hasMatchEnded, 130, "the end of the match");
+                var result = game.matchEnded.MatchResult;
+                Assert.Contains(game.GetGroup(GameMatcher.Player).GetEntities(), p => p.health.Value < p.health.MaxHealth);
+                Assert.Contains("me " + code + " 0", spawns);
+                Assert.Contains(spawns, spawn => spawn.StartsWith("me ") && spawn.EndsWith(" 2"));
+                Assert.Contains(spawns, spawn => spawn.StartsWith("bot ") && !spawn.Contains("ITMA"));
+
+                host.RunUntil(() => HostRun.IsOpen("MatchOverScreen"), 10, "the match over screen");
+                host.Do("frames 2");
+                var title = result == MatchResult.Win ? "¡Victoria!" : result == MatchResult.Lose ? "Derrota" : "Empate";
+                Assert.Contains("ResultTitle: " + title, host.Screens());
+                host.Do("click DoneButton", "frames 2");
+                Assert.True(HostRun.IsOpen("MainScreen") && !HostRun.IsOpen("MatchOverScreen"));
+            }
+        }
+    }
+}
