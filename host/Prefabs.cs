@@ -77,9 +77,13 @@ namespace Host
             Label(popUp.TitleText, "{key}");
             Label(popUp.BodyText, "{key}");
             Label(popUp.AcceptText, "{key}");
+            popUp.AcceptText.transform.SetParent(popUp.AcceptButton.transform, false);
 
             var main = Ui(ScreensPath + "MainScreen", typeof(MainScreen), typeof(ArenaView));
             var arena = main.GetComponent<ArenaView>();
+            arena.BattleButton.transform.SetParent(arena.RegularButtons.transform, false);
+            arena.TrainingButton.transform.SetParent(arena.RegularButtons.transform, false);
+            arena.TutorialBattle.transform.SetParent(arena.TutorialButtons.transform, false);
             arena.CrownChestProgressView = Child(main, "CrownChestProgressView", typeof(MainCrownChestProgressView))
                 .GetComponent<MainCrownChestProgressView>();
         }

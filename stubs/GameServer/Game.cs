@@ -468,13 +468,15 @@ namespace GameServer
 
         /// <summary>
         /// Pairs two players who ask within the wait into one match; a player left alone gets the
-        /// periodic AI as a bot. The wait holds no lock, so other requests go on meanwhile.
+        /// periodic AI as a bot. The wait holds no lock, so other requests go on meanwhile. A client
+        /// version older than MinClientVersion gets 403, as at GET /versions.
         /// </summary>
         private string Matchmaking(string[] segments, NameValueCollection headers)
         {
             Ticket ticket;
             lock (_lock)
             {
+                Versions(headers["version"]);
                 var player = Authorize(segments, headers);
                 if (_waiting != null && _waiting.Player != player)
                 {

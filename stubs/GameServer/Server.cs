@@ -17,6 +17,7 @@ namespace GameServer
         private readonly Game _game;
         private HttpListener _listener;
         private Thread _thread;
+        private DateTime _started;
 
         /// <summary>
         /// Loads the game's data files named by the settings; nothing listens until Start.
@@ -36,13 +37,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Starts listening; each request is answered on a pool thread.
+        /// Starts listening; each request is answered on a pool thread (with 503 for the first
+        /// UnavailableSeconds).
         /// </summary>
         public void Start()
         {
             _listener = new HttpListener();
             _listener.Prefixes.Add("http://127.0.0.1:" + _settings.Port + "/");
             _listener.Start();
+            _started = DateTime.UtcNow;
             _thread = new Thread(Listen) { IsBackground = true, Name = "GameServer" };
             _thread.Start();
         }
@@ -91,6 +94,10 @@ namespace GameServer
             string json;
             try
             {
+                if ((DateTime.UtcNow - _started).TotalSeconds < _settings.UnavailableSeconds)
+                {
+                    throw new ApiException(503, "Unavailable");
+                }
                 string body;
                 using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 {

@@ -6,8 +6,8 @@ using Newtonsoft.Json;
 namespace GameServer
 {
     /// <summary>
-    /// Port, multiplayer address, matchmaking wait, lowest accepted client version, session lifetime
-    /// and the folder of the game's data files.
+    /// Port, multiplayer address, matchmaking wait, lowest accepted client version, session lifetime,
+    /// a time down after start and the folder of the game's data files.
     /// </summary>
     public class ServerSettings
     {
@@ -35,6 +35,11 @@ namespace GameServer
         /// Seconds a session lasts after login; 0 means it never expires.
         /// </summary>
         public int SessionLifetimeSeconds;
+
+        /// <summary>
+        /// Seconds after start during which every request gets 503, as a server that is down.
+        /// </summary>
+        public int UnavailableSeconds;
 
         /// <summary>
         /// New players start as if they had played the tutorial: no tutorial board, a username.
