@@ -59,6 +59,8 @@ namespace Host
 
             Console.WriteLine(Commands.Help);
             Scene.Load(dataFolder, "http://127.0.0.1:" + settings.Port + "/api");
+            // The scene's test battle server listens where matchmaking sends the players.
+            ApplicationContext.Get().BattleTestServer.UdpPort = int.Parse(settings.MultiplayerServerAddress.Split(':')[1]);
             var commands = new Commands(Console.Out);
             Run(commands, lines);
 

@@ -328,6 +328,8 @@ namespace Assets.Scripts.Game.Battle.TestServer
                         {
                             var battleFinished = new BattleCommandEndBattle();
                             SendCommandToAllClients(battleFinished);
+                            // The clients run a lockstep only once its time command is in.
+                            SendCommandToAllClients(new BattleCommandTime());
 
                             SwitchToState(BattleTestMatchState.Ended);
                         }
