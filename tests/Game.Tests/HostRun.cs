@@ -100,6 +100,14 @@ namespace Tests
         }
 
         /// <summary>
+        /// Runs frames until that screen is open, failing after 10 s of game time.
+        /// </summary>
+        public void RunUntilOpen(string screen)
+        {
+            RunUntil(() => IsOpen(screen), 10, "the " + screen);
+        }
+
+        /// <summary>
         /// The host's screen print.
         /// </summary>
         public string Screens()

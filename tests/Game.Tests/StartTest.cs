@@ -9,7 +9,7 @@ namespace Tests
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.RunSeconds(1);
 
                 var screens = host.Screens();

@@ -12,9 +12,9 @@ namespace Tests.Battle
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("frames 2", "click TrainingButton");
-                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the battle screen");
+                host.RunUntilOpen("BattleScreen");
                 var game = Contexts.sharedInstance.game;
                 var spawns = new List<string>();
                 game.GetGroup(GameMatcher.SpawnUnit).OnEntityAdded += (group, entity, index, component) =>
@@ -46,7 +46,7 @@ namespace Tests.Battle
                 Assert.Contains(spawns, spawn => spawn.StartsWith("me ") && spawn.EndsWith(" 2"));
                 Assert.Contains(spawns, spawn => spawn.StartsWith("bot ") && !spawn.Contains("ITMA"));
 
-                host.RunUntil(() => HostRun.IsOpen("MatchOverScreen"), 10, "the match over screen");
+                host.RunUntilOpen("MatchOverScreen");
                 host.Do("frames 2");
                 var title = result == MatchResult.Win ? "¡Victoria!" : result == MatchResult.Lose ? "Derrota" : "Empate";
                 Assert.Contains("ResultTitle: " + title, host.Screens());

@@ -15,7 +15,7 @@ namespace Tests.Chest
                 settings.NewPlayersCrowns = 3;
             }))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.RunSeconds(1);
                 var collection = ApplicationContext.Get().GetApplicationComponent().GetPlayerUnitCollectionRepository();
                 var copies = collection.GetPlayerUnitCollection().GetUnitCollection().PlayerUnitCollection()

@@ -13,7 +13,7 @@ namespace Tests.Deck
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 // The drone has its copies but its upgrade costs 150 coins of the 100 held.
                 host.Do("click Campeones", "seconds 1", "click DRN", "frames 1", "click Info", "seconds 1");
                 Assert.Contains("(UpgradeButton, off)", host.Screens());
@@ -29,7 +29,7 @@ namespace Tests.Deck
                 Assert.Equal("GRD", deck.GetUnitsSlots().Single(slot => slot.Position == 2).Unit.GetCode());
 
                 host.Restart();
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("click Campeones", "seconds 1");
                 var hand = Commands.FindComponent<HandView>().GetCardViews().Select(card => card.Code);
                 Assert.Equal(new[] { "SOL", "ARC", "GRD", "DRN", "ITMA01", "ITMA02", "ITMA03", "ITMA04" }, hand);
@@ -42,7 +42,7 @@ namespace Tests.Deck
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("click Campeones", "seconds 1", "click LockedTab", "frames 1");
                 Assert.Contains("titleText: 100+", host.Screens());
                 host.Do("click TNK", "frames 1");

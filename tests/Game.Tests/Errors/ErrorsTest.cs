@@ -12,7 +12,7 @@ namespace Tests.Errors
         {
             using (var host = new HostRun(settings => settings.MinClientVersion = "2.0.0"))
             {
-                host.RunUntil(() => HostRun.IsOpen("GenericPopup"), 10, "the pop-up");
+                host.RunUntilOpen("GenericPopup");
                 Assert.Contains("TitleText: Nueva versión disponible", host.Screens());
                 var log = PreferencesTest.Log(() => host.Do("click AcceptButton", "frames 2"));
                 Assert.Contains("OpenURL: market://", log);
@@ -26,7 +26,7 @@ namespace Tests.Errors
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
                 host.Server.Stop();
-                host.RunUntil(() => HostRun.IsOpen("GenericPopup"), 10, "the pop-up");
+                host.RunUntilOpen("GenericPopup");
                 Assert.Contains("TitleText: ¡Vaya!", host.Screens());
                 host.Do("click AcceptButton", "frames 2");
                 Assert.True(HostRun.IsOpen("GenericPopup"));
@@ -35,7 +35,7 @@ namespace Tests.Errors
                 {
                     server.Start();
                     host.Do("click AcceptButton");
-                    host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                    host.RunUntilOpen("MainScreen");
                     host.Do("frames 1");
                     Assert.False(HostRun.IsOpen("GenericPopup") || HostRun.IsOpen("SplashScreen"));
                 }
@@ -51,7 +51,7 @@ namespace Tests.Errors
                 settings.SessionLifetimeSeconds = 1;
             }))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 // The session's lifetime runs on the server's wall clock.
                 Thread.Sleep(1100);
                 host.Do("click Campeones", "seconds 1", "click GRD", "frames 1", "click Info", "seconds 1",
@@ -59,7 +59,7 @@ namespace Tests.Errors
                 Assert.Contains("TitleText: ¡Vaya!", host.Screens());
                 host.Do("click AcceptButton", "frames 1");
                 Assert.True(HostRun.IsOpen("SplashScreen") && !HostRun.IsOpen("UnitStatsScreen"));
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("frames 1");
                 Assert.False(HostRun.IsOpen("GenericPopup"));
             }
@@ -70,18 +70,18 @@ namespace Tests.Errors
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("frames 2");
                 host.Settings.MinClientVersion = "2.0.0";
                 host.Do("click BattleButton");
                 Assert.True(HostRun.IsOpen("SearchingOpponentScreen"));
-                host.RunUntil(() => HostRun.IsOpen("GenericPopup"), 10, "the pop-up");
+                host.RunUntilOpen("GenericPopup");
                 Assert.Contains("[SplashScreen]", host.Screens());
                 Assert.Contains("TitleText: Nueva versión disponible", host.Screens());
             }
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("frames 2");
                 host.Server.Stop();
                 host.Do("click BattleButton");
@@ -96,9 +96,9 @@ namespace Tests.Errors
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("frames 2", "click TrainingButton");
-                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the battle screen");
+                host.RunUntilOpen("BattleScreen");
                 ApplicationContext.Get().GetApplicationComponent().GetBattleClient().Disconnect();
                 host.Do("seconds 2.5");
                 Assert.True(HostRun.IsOpen("BattleErrorScreen") && !HostRun.IsOpen("MainScreen"));

@@ -29,7 +29,7 @@ namespace Tests.Multiplayer
             {
                 var testServer = ApplicationContext.Get().BattleTestServer;
                 testServer.UdpPort = int.Parse(address.Split(':')[1]);
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
 
                 // A second player asks for a match over REST while this one clicks the battle button.
                 var other = new GameObject("OtherPlayer").AddComponent<OtherPlayer>();
@@ -41,7 +41,7 @@ namespace Tests.Multiplayer
                 other.Connect((string)match["multiplayerServerUrl"], (string)match["matchId"]);
                 var mine = new Received();
                 ApplicationContext.Get().GetApplicationComponent().GetBattleClient().AddListener(mine);
-                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the battle screen");
+                host.RunUntilOpen("BattleScreen");
 
                 var game = Contexts.sharedInstance.game;
                 var spawns = new List<string>();
@@ -59,7 +59,7 @@ namespace Tests.Multiplayer
 
                 // Both get the same commands at the same locksteps, each one's card play included.
                 host.RunUntil(() => game.hasMatchEnded, 130, "the end of the match");
-                host.RunUntil(() => HostRun.IsOpen("MatchOverScreen"), 10, "the match over screen");
+                host.RunUntilOpen("MatchOverScreen");
                 Assert.Equal(mine.Commands, other.Commands.Take(mine.Commands.Count));
                 Assert.Equal(2, mine.Commands.Count(command => command.StartsWith("PlayerEvent")));
                 Assert.Contains(mine.Commands, command => command.StartsWith("EndBattle"));
@@ -73,11 +73,11 @@ namespace Tests.Multiplayer
                 // Alone, the player gets a bot; the result is reported and comes back as the title.
                 host.Settings.MatchmakingWaitSeconds = 0;
                 host.Do("click BattleButton");
-                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the battle screen");
+                host.RunUntilOpen("BattleScreen");
                 game = Contexts.sharedInstance.game;
                 host.RunUntil(() => game.hasMatchEnded, 130, "the end of the bot match");
                 var result = game.matchEnded.MatchResult;
-                host.RunUntil(() => HostRun.IsOpen("MatchOverScreen"), 10, "the match over screen");
+                host.RunUntilOpen("MatchOverScreen");
                 host.Do("frames 2");
                 var title = result == MatchResult.Win ? "¡Victoria!" : result == MatchResult.Lose ? "Derrota" : "Empate";
                 Assert.Contains("ResultTitle: " + title, host.Screens());

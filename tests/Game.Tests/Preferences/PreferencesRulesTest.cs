@@ -9,7 +9,7 @@ namespace Tests.Preferences
         {
             using (var host = new HostRun(settings => settings.NewPlayersCrowns = 1))
             {
-                host.RunUntil(() => HostRun.IsOpen("PolicyAndServicePopup"), 10, "the profile form");
+                host.RunUntilOpen("PolicyAndServicePopup");
                 host.Do("frames 2", "type NameUserText Ana", "click GenderMaleButton", "click ConfirmButton", "frames 2");
                 var screens = host.Screens();
                 Assert.Contains("AgeErrorText", screens);
@@ -38,12 +38,12 @@ namespace Tests.Preferences
             {
                 using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
                 {
-                    host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                    host.RunUntilOpen("MainScreen");
                     host.Do("seconds 1", "click ConfigButton", "frames 2", "toggle Notifications off", "click CloseButton");
                     var log = PreferencesTest.Log(() =>
                     {
                         host.Restart();
-                        host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                        host.RunUntilOpen("MainScreen");
                     });
                     Assert.Contains("Notifications are not enabled", log);
                     Assert.DoesNotContain("Notifications: scheduled", log);

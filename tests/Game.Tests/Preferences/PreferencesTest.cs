@@ -13,7 +13,7 @@ namespace Tests.Preferences
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.RunSeconds(1);
                 Assert.Equal(0.8f, Playing("Turbo_menu_loop").volume, 3);
                 var log = Log(() => host.Do("click ConfigButton", "frames 2", "click ToggleMusic", "slider SoundVolume 2",
@@ -22,7 +22,7 @@ namespace Tests.Preferences
                 Assert.False(HostRun.IsOpen("UserPreferencesPopup"));
 
                 host.Restart();
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("seconds 1", "click ConfigButton", "frames 2");
                 var screens = host.Screens();
                 Assert.Contains("ToggleMusic = off", screens);
@@ -44,7 +44,7 @@ namespace Tests.Preferences
         {
             using (var host = new HostRun(settings => settings.NewPlayersCrowns = 1))
             {
-                host.RunUntil(() => HostRun.IsOpen("PolicyAndServicePopup"), 10, "the profile form");
+                host.RunUntilOpen("PolicyAndServicePopup");
                 host.Do("frames 2", "click ConfirmButton", "frames 2");
                 var screens = host.Screens();
                 Assert.Contains("NameErrorText: Escribe tu nombre", screens);
@@ -71,7 +71,7 @@ namespace Tests.Preferences
                 settings.NewPlayersCrowns = 3;
             }))
             {
-                var log = Log(() => host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen"));
+                var log = Log(() => host.RunUntilOpen("MainScreen"));
                 Assert.Contains("scheduled 1 in 86400 s: Cartas y Preguntas - ¡Tus campeones te esperan!", log);
                 Assert.Contains("scheduled 10 in 259200 s: Cartas y Preguntas - Hace tres días que no juegas", log);
                 Assert.Contains("scheduled 20 in 604800 s: Cartas y Preguntas - ¡Vuelve a la arena!", log);
@@ -81,7 +81,7 @@ namespace Tests.Preferences
                 log = Log(() =>
                 {
                     host.Restart();
-                    host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                    host.RunUntilOpen("MainScreen");
                 });
                 Assert.Matches(@"scheduled 30 in \d+ s: Cartas y Preguntas - Ya puedes ganar otro cofre de coronas", log);
                 Assert.Contains("Notifications: badge 0", Log(() => Engine.SendApplicationFocus(true)));

@@ -11,7 +11,7 @@ namespace Tests.Shop
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("click Tienda", "seconds 1");
                 var component = ApplicationContext.Get().GetApplicationComponent();
                 var presenter = new ShopPresenter(component.GetShopService(), component.GetChestService(),
@@ -31,7 +31,7 @@ namespace Tests.Shop
         {
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 var component = ApplicationContext.Get().GetApplicationComponent();
                 var shopService = component.GetShopService();
                 var failures = 0;

@@ -14,7 +14,7 @@ namespace Tests.Shop
             using (var host = new HostRun(settings => settings.NewPlayersSkipTutorial = true))
             {
                 var player = ApplicationContext.Get().GetApplicationComponent().GetPlayerRepository();
-                host.RunUntil(() => HostRun.IsOpen("MainScreen"), 10, "the main screen");
+                host.RunUntilOpen("MainScreen");
                 host.Do("click Tienda", "seconds 1");
                 var shop = host.Screens();
                 Assert.Contains("Cost: 50", shop);

@@ -11,7 +11,7 @@ namespace Tests.Tutorial
         {
             using (var host = new HostRun())
             {
-                host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "the tutorial battle");
+                host.RunUntilOpen("BattleScreen");
                 Assert.False(HostRun.IsOpen("MainScreen") || HostRun.IsOpen("VersusScreen"));
                 var game = Contexts.sharedInstance.game;
                 var enemy = new List<string>();
@@ -66,7 +66,7 @@ namespace Tests.Tutorial
                     if (step == 3) break;
                     Assert.Contains("TutorialSteps: " + step + "/3", host.Screens());
                     host.Do("click TutorialBattle");
-                    host.RunUntil(() => HostRun.IsOpen("BattleScreen"), 10, "a tutorial battle");
+                    host.RunUntilOpen("BattleScreen");
                     Win(host);
                     host.Do("click DoneButton", "frames 2");
                     Assert.Contains("TutorialSteps: " + (step + 1) + "/3", host.Screens());
@@ -90,7 +90,7 @@ namespace Tests.Tutorial
                 host.Do("drag " + i % 4 + " 2", "click Answer" + i % 3, "seconds 0.5");
             }
             Assert.Equal(Assets.Scripts.Domain.Model.MatchResult.Win, game.matchEnded.MatchResult);
-            host.RunUntil(() => HostRun.IsOpen("MatchOverScreen"), 10, "the match over screen");
+            host.RunUntilOpen("MatchOverScreen");
             host.Do("frames 2");
         }
     }
