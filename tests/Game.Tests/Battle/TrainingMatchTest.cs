@@ -21,8 +21,14 @@ namespace Tests.Battle
                     spawns.Add((entity.spawnUnit.Enemy ? "bot " : "me ") + entity.spawnUnit.Unit.GetCode() + " " +
                                entity.spawnUnit.Lane);
 
-                // Gems fill up to the maximum of 10; a unit card is dragged onto lane 0.
+                // Gems fill up to the maximum of 10; a unit card is dragged onto lane 0. An opening
+                // hand of the four items leaves the four units queued: one item played draws a unit.
                 host.Do("seconds 12");
+                if (game.GetGroup(GameMatcher.Slot).GetEntities()
+                    .All(entity => entity.isEnemy || entity.slot.Unit.GetCode().StartsWith("ITMA")))
+                {
+                    host.Do("drag 0 1", "seconds 12");
+                }
                 Assert.Contains("GemText: 10", host.Screens());
                 var slot = game.GetGroup(GameMatcher.Slot).GetEntities()
                     .First(entity => !entity.isEnemy && !entity.slot.Unit.GetCode().StartsWith("ITMA")).slot;
