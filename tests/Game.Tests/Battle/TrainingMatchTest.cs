@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Assets.Scripts.Domain.Model;
 using Xunit;
@@ -52,8 +54,14 @@ namespace Tests.Battle
                 Assert.Contains(spawns, spawn => spawn.StartsWith("me ") && spawn.EndsWith(" 2"));
                 Assert.Contains(spawns, spawn => spawn.StartsWith("bot ") && !spawn.Contains("ITMA"));
 
+                // The battle screen closes with its tutorial overlay, which never started, and logs nothing.
+                var console = Console.Out;
+                var log = new StringWriter();
+                Console.SetOut(log);
                 host.RunUntilOpen("MatchOverScreen");
                 host.Do("frames 2");
+                Console.SetOut(console);
+                Assert.DoesNotContain("[Exception]", log.ToString());
                 var title = result == MatchResult.Win ? "¡Victoria!" : result == MatchResult.Lose ? "Derrota" : "Empate";
                 Assert.Contains("ResultTitle: " + title, host.Screens());
                 host.Do("click DoneButton", "frames 2");

@@ -82,8 +82,9 @@ namespace Ui.Screens.BattleTutorial
         private void OnDestroy()
         {
             // An inactive screen skips cleanup, so the presenter stays attached and card handlers
-            // stay subscribed in that case.
-            if (!gameObject.activeSelf)
+            // stay subscribed in that case; an overlay that never started (it is enabled only for
+            // the first tutorial match) has neither, and skips it too.
+            if (!gameObject.activeSelf || _presenter == null)
                 return;
             
             _presenter.DetachView();
