@@ -48,7 +48,7 @@ namespace Injection.Module
         // The project's analytics key is not part of the scripts.
         private const string AmplitudeKey = "";
         // The store products the game sells for real money.
-        private static readonly string[] StoreProductIds = { "coins_pack_small" };
+        private static readonly string[] StoreProductIds = { "coins_pack_small", "starter_offer" };
 
         private readonly ApplicationContext _applicationContext;
 

@@ -1,6 +1,8 @@
 using System.Linq;
 using Assets.Scripts.Ui.Components.PopUp;
 using Host;
+using UniRx;
+using Ui.Widgets.Shop;
 using UnityEngine;
 using Xunit;
 
@@ -20,8 +22,18 @@ namespace Tests.Shop
                 Assert.Contains("Cost: 50", shop);
                 Assert.Contains("Cost: 90", shop);
                 Assert.Contains("Cost: 0.99 USD", shop);
-                // The store does not list the starter offer, so no offer card is made.
-                Assert.DoesNotContain(Engine.Objects, o => o.name == "DoubleItemDefault(Clone)");
+                // The offer card shows its two items at the store's price; a tap buys it at once,
+                // and the store declines: nothing is granted.
+                Assert.Contains("LeftName: Cofre pequeño", shop);
+                Assert.Contains("RightAmount: 1000", shop);
+                Assert.Equal("0.99 USD", Commands.FindComponent<ShopDoubleItemView>().Cost.text);
+                var declined = 0;
+                ApplicationContext.Get().GetApplicationComponent().GetIapService().PurchaseObservable
+                    .Subscribe(notification => declined += notification.Kind == NotificationKind.OnError ? 1 : 0);
+                host.Do("click DoubleItemDefault/BuyButton", "frames 3");
+                Assert.Equal(1, declined);
+                Assert.Equal(100, player.Get().PlayerProfile.Coins);
+                Assert.False(HostRun.IsOpen("OpenChestScreen"));
 
                 host.Do("click 0.99 USD", "frames 1", "click ShopCoinsPopup/BuyButton");
                 var coinsPopup = Commands.FindComponent<ShopCoinsPopupView>();
