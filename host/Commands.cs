@@ -238,7 +238,7 @@ namespace Host
                 foreach (var child in screen.GetComponentsInChildren<Transform>())
                 {
                     var text = child.GetComponent<Text>();
-                    if (text != null && text.enabled && text.color.a > 0f && !string.IsNullOrEmpty(text.text))
+                    if (text != null && text.enabled && text.color.a > 0f && text.material.color.a > 0f && !string.IsNullOrEmpty(text.text))
                     {
                         _output.WriteLine("  " + NameOf(child.gameObject) + ": " + text.text.Replace("\n", " / "));
                     }

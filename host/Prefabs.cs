@@ -80,6 +80,8 @@ namespace Host
             popUp.AcceptText.transform.SetParent(popUp.AcceptButton.transform, false);
 
             var main = Ui(ScreensPath + "MainScreen", typeof(MainScreen), typeof(ArenaView));
+            // Its debug button shows only in DEBUG_MODE or the editor (MainScreen.SetDebugMode).
+            main.GetComponent<MainScreen>().DebugButton.gameObject.SetActive(false);
             var arena = main.GetComponent<ArenaView>();
             arena.BattleButton.transform.SetParent(arena.RegularButtons.transform, false);
             arena.TrainingButton.transform.SetParent(arena.RegularButtons.transform, false);

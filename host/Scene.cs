@@ -52,6 +52,8 @@ namespace Host
             var modalText = new GameObject("ModalText").AddComponent<ModalText>();
             modalText.transform.SetParent(canvas.transform, false);
             modalText.Text.gameObject.AddComponent<TextLocalization>().localizationId = "{key}";
+            // Its own material, which it fades out, as its prefab has.
+            modalText.Text.material = new Material();
             modalText.gameObject.SetActive(false);
             uiManager.ModalText = modalText;
 

@@ -52,6 +52,8 @@ namespace Tests.Shop
 
                 host.Do("click Tienda", "seconds 1", "click 90", "frames 1", "click ShopItemPoPup/BuyButton", "frames 2");
                 Assert.Contains("Text: No tienes monedas suficientes", host.Screens());
+                host.Do("seconds 6");
+                Assert.DoesNotContain("No tienes monedas suficientes", host.Screens());
                 Assert.Equal(coins, player.Get().PlayerProfile.Coins);
             }
         }
