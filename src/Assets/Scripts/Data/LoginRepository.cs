@@ -135,12 +135,12 @@ namespace Assets.Scripts.Data
         }
 
         /// <summary>
-        /// A LoginException already raised upstream passes through unchanged, so transport errors
-        /// are not wrapped a second time as mapping errors.
+        /// A LoginException or ForceUpdateException already raised upstream passes through
+        /// unchanged, so transport errors are not wrapped a second time as mapping errors.
         /// </summary>
         private void OnDataMappingError(System.Exception exception)
         {
-            if (exception.GetType() == typeof(LoginException))
+            if (exception.GetType() == typeof(LoginException) || exception.GetType() == typeof(ForceUpdateException))
             {
                 return;
             }
