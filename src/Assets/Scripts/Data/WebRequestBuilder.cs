@@ -41,9 +41,19 @@ namespace Assets.Scripts.data
 
         private UriBuilder PlaceParameters(UriBuilder builder, Dictionary<string, string> @params)
         {
+            StringBuilder query = new StringBuilder(builder.Query.TrimStart('?'));
             foreach (var param in @params)
             {
-                builder.Query += param.Key + "=" + param.Value;
+                if (query.Length > 0)
+                {
+                    query.Append('&');
+                }
+                query.Append(param.Key + "=" + param.Value);
+            }
+
+            if (@params.Count > 0)
+            {
+                builder.Query = query.ToString();
             }
 
             return builder;
