@@ -30,6 +30,7 @@ namespace Assets.Scripts.Game.Battle.Logic.States
         private const int ClientTimeout = 3;
         private User _user;
         private readonly IQuestionRepository _questionRepository;
+        private IDisposable _findOpponentSubscription;
 
         public BattleStateFinding(IBattleConnectionClient client, IUserRepository userRepository,
             IFindOpponentRepository findOpponentRepository, ISettingsRepository settingsRepository, 
@@ -106,7 +107,7 @@ namespace Assets.Scripts.Game.Battle.Logic.States
             _waitingFindOpponent = true;
             // Example: a matchmaking timeout of 30 gives a 33 s wait for the request.
             var timeout = _settingsRepository.GetMatchSettings().MatchmakingTimeout + ClientTimeout;
-            _findOpponentRepository.FindOpponent(_user, _versionRepository.GetApiConfigurationVersion()).Timeout(new TimeSpan(0, 0, timeout))
+            _findOpponentSubscription = _findOpponentRepository.FindOpponent(_user, _versionRepository.GetApiConfigurationVersion()).Timeout(new TimeSpan(0, 0, timeout))
                 .Subscribe(OnFindOpponentSuccess, OnError);
         }
 
@@ -180,6 +181,12 @@ namespace Assets.Scripts.Game.Battle.Logic.States
 
         public void CancelFindBattle()
         {
+            if (_findOpponentSubscription != null)
+            {
+                _findOpponentSubscription.Dispose();
+                _findOpponentSubscription = null;
+            }
+            _waitingFindOpponent = false;
             stateMachine.Disconnect();
             stateMachine.SwitchToState(BattleState.None);
         }
