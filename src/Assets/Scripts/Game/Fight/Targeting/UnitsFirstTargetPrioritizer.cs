@@ -51,9 +51,8 @@ namespace Assets.Scripts.Game.Fight.Targeting
                 return first.health.Value - second.health.Value;
             }
 
-            // ToInt truncates, so squared gaps under one unit count as equal even when the health
-            // tiebreak has not run.
-            return lengthDifference.ToInt();
+            // Only the sign of the squared gap matters, so even gaps under one unit keep their order.
+            return lengthDifference < fint.zero ? -1 : 1;
         }
 
         private int CompareBuildings(GameEntity first, GameEntity second)
