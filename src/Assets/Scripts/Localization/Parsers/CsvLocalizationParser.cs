@@ -46,9 +46,12 @@ namespace Assets.Scripts.Localization.Parsers
                     else if (line.StartsWith(TextIdQuotedKey))
                     {
                         string[] s = line.Split(Spliter);
-                        // Removes the leading quote from the key and the value.
-                        key = s[0].Substring(1, s[0].Length - 1).ToUpper();
-                        d[key] = s[1].Substring(1, s[1].Length - 1);
+                        if (s.Length > 1)
+                        {
+                            // Removes the surrounding quotes from the key and the value.
+                            key = Unquote(s[0]).ToUpper();
+                            d[key] = Unquote(s[1]);
+                        }
                     }
                     else if (!string.IsNullOrEmpty(line) && key != null)
                     {
@@ -60,6 +63,21 @@ namespace Assets.Scripts.Localization.Parsers
             }
 
             return d;
+        }
+
+        private static string Unquote(string field)
+        {
+            if (field.Length > 0 && field[0] == KeyEncapsulator)
+            {
+                field = field.Substring(1);
+            }
+
+            if (field.Length > 0 && field[field.Length - 1] == KeyEncapsulator)
+            {
+                field = field.Substring(0, field.Length - 1);
+            }
+
+            return field;
         }
     }
 
