@@ -29,7 +29,9 @@ namespace Assets.Scripts.Tutorial
         private Material _uiMaterial;
         private Material _uiWhiteMaterial;
 		private List<Graphic> _uiElements = new List<Graphic>();
+		private List<Material> _originalMaterials = new List<Material>();
 		private List<Group> _groupList = new List<Group>();
+		private HashSet<CanvasGroup> _addedCanvasGroups = new HashSet<CanvasGroup>();
         /// <summary>
         /// Alpha is above 1; Color does not clamp it.
         /// </summary>
@@ -71,6 +73,7 @@ namespace Assets.Scripts.Tutorial
                 var filteredComponents = components.Where(x => !CheckIfMustBeIgnored(x.gameObject, _ignoreList));
                 foreach (var graphic in filteredComponents)
                 {
+                    _originalMaterials.Add(graphic.material);
                    graphic.material = _uiWhiteMaterial;
                     _uiElements.Add(graphic);
                 }
@@ -114,16 +117,17 @@ namespace Assets.Scripts.Tutorial
 				CreateUIMaterial();
 			}
 
-			// Resetting to white undoes the grey tint before the graphics are pointed back at the
-			// shared material.
+			// Resetting to white undoes the grey tint before the graphics get their original
+			// materials back.
 			_uiMaterial.color = Color.white;
 			var length = _uiElements.Count;
 
 			// Walks backward so removing items does not shift the entries still to visit.
 			for (int i = length - 1; i >= 0; i--)
 			{
-				_uiElements[i].material = _uiMaterial;
-				_uiElements.Remove(_uiElements[i]);
+				_uiElements[i].material = _originalMaterials[i];
+				_uiElements.RemoveAt(i);
+				_originalMaterials.RemoveAt(i);
 			}
 		}
 
@@ -152,7 +156,13 @@ namespace Assets.Scripts.Tutorial
 		private CanvasGroup GetOrAddComponent(GameObject gameObject)
 		{
 			CanvasGroup canvasGroup = gameObject.GetComponent<CanvasGroup>();
-			return canvasGroup == null ? gameObject.AddComponent<CanvasGroup>() : canvasGroup;
+			if (canvasGroup != null)
+			{
+				return canvasGroup;
+			}
+			canvasGroup = gameObject.AddComponent<CanvasGroup>();
+			_addedCanvasGroups.Add(canvasGroup);
+			return canvasGroup;
 		}
 
 		public UIHighlightView UnblockAllUIElements()
@@ -162,13 +172,18 @@ namespace Assets.Scripts.Tutorial
 			{
 				group = _groupList[i];
 				group.root.interactable = true;
-				// Components are destroyed even if they were already on the object and not added
-				// here.
-				Object.Destroy(group.root);
+				// Only components that were added here are destroyed.
+				if (_addedCanvasGroups.Remove(group.root))
+				{
+					Object.Destroy(group.root);
+				}
 
 				for (var j = 0; j < group.elements.Length; j++)
 				{
-					Object.Destroy(group.elements[j]);
+					if (_addedCanvasGroups.Remove(group.elements[j]))
+					{
+						Object.Destroy(group.elements[j]);
+					}
 				}
 
 				_groupList.Remove(group);
