@@ -58,8 +58,7 @@ namespace Assets.Scripts.Ui.Base {
 		}
 
 		/// <summary>
-		/// A duplicate tag returns without parenting or registering, so the caller's freshly
-		/// instantiated object is left under no parent and is never disposed here.
+		/// A duplicate tag returns without parenting or registering the screen a second time.
 		/// </summary>
 		private void AddAsAChild(UIScreen uiScreen)
 		{
@@ -143,12 +142,11 @@ namespace Assets.Scripts.Ui.Base {
 		}
 
 		/// <summary>
-		/// Instantiates a new screen every call, without the duplicate check of the tag-only
-		/// overload, and throws if the prefab lacks the matching data component; data is set before
-		/// the screen is parented.
+		/// Reuses the already open screen for this tag or instantiates a new one, and throws if the
+		/// prefab lacks the matching data component; data is set before the screen is parented.
 		/// </summary>
 		public UIScreen ShowScreen<TDataType>(string screenTag, TDataType data) {
-			var screen = UIScreen.CreateWithGameObject(screenTag);
+			var screen = screens.ContainsKey(screenTag) ? screens[screenTag] : UIScreen.CreateWithGameObject(screenTag);
 			var iDataSettableUiScreen = screen.GetLoadedGameObject().GetComponent<Screens.Base.IDataSettableUIScreen<TDataType>>();
 
 			if (iDataSettableUiScreen == null) {
