@@ -360,9 +360,14 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
             }
             else
             {
-                // Without scrolling, the position is set at once, which does not go through the
-                // infinity guard in ScrollToValue.
-                _collectionScroll.verticalNormalizedPosition = cardView.transform.position.y / VerticalGroup.preferredHeight;
+                // Without scrolling, the position is set at once; an infinite or undefined value
+                // is turned into 0, as ScrollToValue does with infinity.
+                float value = cardView.transform.position.y / VerticalGroup.preferredHeight;
+                if (float.IsInfinity(value) || float.IsNaN(value))
+                {
+                    value = 0;
+                }
+                _collectionScroll.verticalNormalizedPosition = value;
             }
 
         }
