@@ -94,8 +94,8 @@ namespace Assets.Scripts.Ui.Screens.PolicyAndService
             _userRepository.UpdateUserProfile(_username, _age, GetGenderName(_gender))
                 .Subscribe(resolvedSubscriber);
 
-            // Disabling also sets _submitRequestIsActive, so later confirms return early until the
-            // error handler re-enables.
+            // Disabling also sets _submitRequestIsActive, so later confirms return early until a
+            // failed update re-enables.
             SetConfirmButtonEnabled(false);
         }
 
@@ -128,8 +128,7 @@ namespace Assets.Scripts.Ui.Screens.PolicyAndService
         }
 
         /// <summary>
-        /// The button stays disabled on success; on a reply without a username nothing re-enables
-        /// it.
+        /// The button stays disabled on success; a reply without a username re-enables it.
         /// </summary>
         private void OnReceiveUserProfileFromServer(User user)
         {
@@ -145,6 +144,7 @@ namespace Assets.Scripts.Ui.Screens.PolicyAndService
             else
             {
                 DLog.Error("Error to update user profile");
+                SetConfirmButtonEnabled(true);
             }
         }
 
