@@ -89,6 +89,20 @@ namespace Tests.Errors
                 host.Do("frames 3");
                 Assert.True(HostRun.IsOpen("MainScreen") && !HostRun.IsOpen("SearchingOpponentScreen"));
             }
+            using (var host = new HostRun(settings =>
+            {
+                settings.NewPlayersSkipTutorial = true;
+                settings.SessionLifetimeSeconds = 1;
+            }))
+            {
+                host.RunUntilOpen("MainScreen");
+                host.Do("frames 2");
+                Thread.Sleep(1100);
+                host.Do("click BattleButton");
+                Assert.True(HostRun.IsOpen("SearchingOpponentScreen"));
+                host.Do("frames 3");
+                Assert.True(HostRun.IsOpen("MainScreen") && !HostRun.IsOpen("SearchingOpponentScreen"));
+            }
         }
 
         [Fact]

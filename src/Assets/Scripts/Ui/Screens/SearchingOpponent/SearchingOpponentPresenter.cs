@@ -57,8 +57,8 @@ namespace Assets.Scripts.Ui.Screens.SearchingOpponent
         {
             _battleStateMachine.RemoveListener(this);
             // This is an exact type match, so a subclass of ClientApplicationException takes the
-            // else branch to the main screen. Status codes other than 400 and 403 lead to no
-            // navigation at all.
+            // else branch to the main screen. Status codes other than 400 and 403 also lead to the
+            // main screen.
             if (exception.GetType() == typeof(ClientApplicationException))
             {
                 var applicationException = (ClientApplicationException) exception;
@@ -66,6 +66,10 @@ namespace Assets.Scripts.Ui.Screens.SearchingOpponent
                 if (IsClientError(statusCode))
                 {
                     GetView().GoToSplashScreen();
+                }
+                else
+                {
+                    GetView().GoToMainScreen();
                 }
             }
             else
