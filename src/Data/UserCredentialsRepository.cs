@@ -63,11 +63,11 @@ namespace Data
         }
 
         /// <summary>
-        /// Clears storage only; the in-memory credentials stay and Get keeps returning them until
-        /// the instance is replaced.
+        /// Clears storage and the in-memory credentials, so Get returns EmptyCredentials afterwards.
         /// </summary>
         public void Delete()
         {
+            _userCredentials = null;
             _storage.Delete();
         }
 
