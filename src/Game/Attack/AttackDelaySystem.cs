@@ -31,7 +31,7 @@ namespace Game.Attack
                 if (attackComponent.Radius > fint.zero && victim.hasPosition)
                 {
                     damageEntity.AddAreaDamage(attackComponent.Damage, victim.position.Value, attackComponent.Radius, 
-                        attackComponent.Lane, Assets.Scripts.Domain.Model.UnitTargetType.Both);
+                        attackComponent.Lane, attackComponent.AffectedTargetType);
                 }
                 else
                 {
