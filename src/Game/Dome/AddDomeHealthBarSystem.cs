@@ -64,7 +64,7 @@ namespace Game.Dome
         private void AddHealthBar(GameEntity entity, GameObject healthBar, string healthBarName)
         {
             var healthBarView = healthBar.GetComponent<Assets.Scripts.Ui.Widgets.IHealthBarView>();
-            entity.AddHealthBar(healthBarView, healthBarName);
+            entity.ReplaceHealthBar(healthBarView, healthBarName);
         }
 
         private void SetTarget(GameEntity entity)
