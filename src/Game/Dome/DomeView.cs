@@ -233,9 +233,10 @@ namespace Game.Dome
             sequence.Append(CrownTransform.DOMove(CrownTransform.position+new Vector3(0,2,0), 1.0f))
             .OnComplete(() =>
             {
-                // These tweens are appended inside the completion callback, after the first move
-                // has finished.
-                sequence.Append(CrownTransform.DOMove(CrownFinalAnimTransform.position, 2.0f))
+                // A started sequence takes no more tweens, so the flight gets its own sequence
+                // once the first move has finished.
+                Sequence flightSequence = DOTween.Sequence();
+                flightSequence.Append(CrownTransform.DOMove(CrownFinalAnimTransform.position, 2.0f))
                     .Insert(0, CrownTransform.DOScale(CrownFinalAnimTransform.localScale, 2.0f))
                     .Insert(0, CrownTransform.DORotate(lookAtEulers, 2.0f).SetEase(Ease.Linear))
                     .Insert(0, CrownRotatorTransform.DOLocalRotate(new Vector3(rotEulers.x, rotEulers.y + 360, rotEulers.z),
