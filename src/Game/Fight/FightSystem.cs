@@ -1,5 +1,6 @@
 using Assets.Scripts.Game.Unit;
 using Assets.Scripts.Utils.Log;
+using System.Collections.Generic;
 using DeterministicSimulation;
 using Entitas;
 using Game.Fight;
@@ -47,11 +48,13 @@ namespace Game.Fight
 
             // At most MaxTargets victims are hit, in the order the prioritizer sorted them.
             int attacks = 0; 
+            List<GameEntity> attacked = new List<GameEntity>();
             foreach (GameEntity victim in attacker.targets.Targets)
             {
                 if (attacks < attacker.attackDamage.MaxTargets)
                 {
                     AttackEntity(attacker, victim);
+                    attacked.Add(victim);
                     attacks++;
                 }
             }
@@ -60,7 +63,7 @@ namespace Game.Fight
             // Cooldown starts now; targets are cleared so sight must pick fresh ones for the next
             // attack.
             attacker.AddAttackCoolDown(cooldown);
-            attacker.AddAttackReady(attacker.targets.Targets);
+            attacker.AddAttackReady(attacked);
             attacker.RemoveTargets();
         }
 
