@@ -26,7 +26,7 @@ namespace Game.Projectile
 
         /// <summary>
         /// A unit can have many victims, but only the first is aimed at. It must still have a
-        /// position.
+        /// position and a view.
         /// </summary>
         protected override bool Filter(GameEntity entity)
         {
@@ -61,7 +61,7 @@ namespace Game.Projectile
         private bool CanFireProjectile(GameEntity attacker)
         {
             IList<GameEntity> victims = attacker.attackReady.Victims;
-            return victims != null && victims.Count > 0 && victims[0].hasPosition && attacker.unitView.View.HasProjectile() && attacker.hasAttackDamage && attacker.attackDamage.Delay > fint.zero;
+            return victims != null && victims.Count > 0 && victims[0].hasPosition && victims[0].hasView && attacker.unitView.View.HasProjectile() && attacker.hasAttackDamage && attacker.attackDamage.Delay > fint.zero;
         }
     }
 }
