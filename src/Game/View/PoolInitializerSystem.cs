@@ -43,11 +43,11 @@ namespace Game.View
         {
             var prefix = EffectsPath;
             // Loads every prefab under the effects folder; pool keys are the folder name joined
-            // directly to the asset name.
+            // to the asset name with a path separator.
             var resources = Resources.LoadAll<GameObject>(prefix);
 
             var assetContainers = resources
-                .Select((asset) => new AssetContainer(prefix + asset.name, asset));
+                .Select((asset) => new AssetContainer(prefix + "/" + asset.name, asset));
 
             AddGameObjectsToPool(assetContainers);
         }
