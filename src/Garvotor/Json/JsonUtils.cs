@@ -80,10 +80,12 @@ namespace Garvotor.Json
         public static string ToJson(object value)
         {
             var context = GetContext();
+            var completed = false;
         
             try
             {
                 context.Serializer.Serialize(context.JsonTextWriter, value);
+                completed = true;
                 // The text is read before the finally block resets the buffer; reversing them
                 // would return an empty string.
                 return context.StringWriter.ToString();
@@ -94,7 +96,11 @@ namespace Garvotor.Json
             }
             finally
             {
-                ReturnSerializeContext(context);
+                // A writer left inside an unfinished value cannot be reused, so it is not pooled.
+                if (completed)
+                {
+                    ReturnSerializeContext(context);
+                }
             }
 
             // Reached only after a logged JsonSerializationException; reader errors and other
