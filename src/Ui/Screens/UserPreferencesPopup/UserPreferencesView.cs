@@ -17,6 +17,7 @@ namespace Ui.Screens.UserPreferencesPopup
     {
         private UserPreferencesPresenter _presenter;
         private ISoundManager _soundFxManager;
+        private Language _selectedLanguage = Language.es;
 
         public Button CloseButton;
         public ToggleView ToggleMusic;
@@ -83,6 +84,7 @@ namespace Ui.Screens.UserPreferencesPopup
 
         public void SetLanguageSelected(Language language)
         {
+            _selectedLanguage = language;
         }
 
         public void SetLanguages()
@@ -122,7 +124,7 @@ namespace Ui.Screens.UserPreferencesPopup
                                                 ToggleMusic.IsOn(),
                                                 Notifications.isOn,
                                                 ToggleSound.IsOn(),
-                                                Language.es,
+                                                _selectedLanguage,
                                                 SoundVolume.normalizedValue, 
                                                 MusicVolume.normalizedValue));
         }
