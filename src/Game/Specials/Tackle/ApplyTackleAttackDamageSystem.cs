@@ -5,8 +5,8 @@ using Entitas;
 namespace Game.Specials.Tackle
 {
     /// <summary>
-    /// Multiplies attack damage of every tackling entity on each execute, so the boost compounds
-    /// while Tackle stays on.
+    /// Multiplies attack damage of every tackling entity on each execute; ResetAttackDamageSystem
+    /// restores the base damage first, so the boost does not compound while Tackle stays on.
     /// </summary>
     public class ApplyTackleAttackDamageSystem : IExecuteSystem
     {

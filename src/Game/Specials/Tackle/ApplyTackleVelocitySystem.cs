@@ -4,7 +4,8 @@ using Entitas;
 namespace Game.Specials.Tackle
 {
     /// <summary>
-    /// Multiplies velocity each execute, so it compounds every frame until Tackle is removed.
+    /// Multiplies velocity each execute; ResetVelocitySystem restores the base speed first, so it
+    /// does not compound while Tackle stays on.
     /// </summary>
     public class ApplyTackleVelocitySystem : IExecuteSystem
     {
