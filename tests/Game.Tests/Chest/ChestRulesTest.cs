@@ -76,7 +76,7 @@ namespace Tests.Chest
             var presenter = Start(2, 0);
             for (var frame = 0; frame < 150; frame++)
             {
-                Engine.RunFrame(1f / 30f);
+                Engine.RunFrame(HostRun.FrameSeconds);
             }
             Assert.Equal("full False", _shown.Last());
             presenter.OpenCrownChest();
