@@ -61,8 +61,8 @@ namespace Data.Mapper {
             UnitDefinition unitDefinition = _unitDefinitionRepository.GetUnitDefinition(code);
             // The rarity and level pair must exist in the upgrade repository, or this lookup
             // fails.
-            UnitStatMultiplier unitUpgradeDefinition = _unitUpgradeDefinitionRepository.GetUnitUpgradeDefinition(unitDefinition.Rarity, level).UnitStatMultiplier;
-            return new Unit(unitDefinition, level, 0,null, unitUpgradeDefinition);
+            UnitStatMultiplier unitStatMultiplier = _unitUpgradeDefinitionRepository.GetUnitUpgradeDefinition(unitDefinition.Rarity, level).UnitStatMultiplier;
+            return new Unit(unitDefinition, level, 0,null, unitStatMultiplier);
         }
     }
 }

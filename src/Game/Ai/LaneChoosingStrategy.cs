@@ -91,11 +91,11 @@ namespace Game.Ai
 		/// </summary>
 		private void FilterLanesWithNoUnits()
 		{
-			foreach (var laneWeight in _laneWeights.Keys.ToArray())
+			foreach (var lane in _laneWeights.Keys.ToArray())
 			{
-				if (_laneWeights[laneWeight] == fint.zero)
+				if (_laneWeights[lane] == fint.zero)
 				{
-					_laneWeights.Remove(laneWeight);
+					_laneWeights.Remove(lane);
 				}
 			}
 		}

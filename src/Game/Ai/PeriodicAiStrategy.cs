@@ -73,11 +73,11 @@ namespace Game.Ai
                 var unit = slotEntity.slot.Unit;
                 var unitDefinition = unit.UnitDefinition;
                 var cost = unitDefinition.Stats.Cost;
-                var fights = _unitGroup.GetEntities();
+                var units = _unitGroup.GetEntities();
                 var slotPosition = slotEntity.slot.Position;
                 // The lane choice is made for each slot tried, because some cards refuse lanes
                 // with no targets.
-                var laneChosen = _laneChoosingStrategy.ChooseLane(_gameContext.lanes.Lanes.Keys.ToArray(), fights, _battlefieldLength, unitDefinition);
+                var laneChosen = _laneChoosingStrategy.ChooseLane(_gameContext.lanes.Lanes.Keys.ToArray(), units, _battlefieldLength, unitDefinition);
 
                 if (laneChosen >= 0)
                 {

@@ -83,10 +83,9 @@ namespace Game.Attack
         private int GetDamage(fint centerPosition, fint position, fint radius, int maxDamage)
         {
             var distanceToCenter = position - centerPosition;
-            // This holds the squared radius, not a diameter.
-            var diameter = radius * radius;
+            var radiusSquared = radius * radius;
             var distanceToCenterSquared = distanceToCenter * distanceToCenter;
-            var damagePercentage = Utils.MathUtils.Clamp(fint.one - distanceToCenterSquared / diameter, fint.zero, fint.one);
+            var damagePercentage = Utils.MathUtils.Clamp(fint.one - distanceToCenterSquared / radiusSquared, fint.zero, fint.one);
             return (fint.CreateFromInt(maxDamage) * damagePercentage).Ceil().ToInt();
         }
     }

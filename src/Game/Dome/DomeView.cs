@@ -71,8 +71,8 @@ namespace Game.Dome
         {
             Injection.Components.IApplicationComponent applicationComponent = ApplicationContext.Get().GetApplicationComponent();
 
-            GameContext contexts = applicationComponent.GetContexts().game;
-            GameEntity entity = contexts.CreateEntity();
+            GameContext gameContext = applicationComponent.GetContexts().game;
+            GameEntity entity = gameContext.CreateEntity();
             entity.isDome = true;
             entity.isEnemy = IsEnemy;
             entity.AddDomeView(this);

@@ -28,19 +28,19 @@ namespace Game.MatchTermination {
                 return;
             }
             int playerDeathCount = 0;
-            bool deadPlayerIsBot = false;
+            bool deadPlayerIsEnemy = false;
             for (int i = 0; i < entities.Count; i++) {
                 GameEntity entity = entities[i];
                 if (entity.health.Value <= 0) {
                     playerDeathCount++;
                     // With one death this holds whose it is; with more than one the result is a
                     // draw anyway.
-                    deadPlayerIsBot = entity.isEnemy;
+                    deadPlayerIsEnemy = entity.isEnemy;
                 }
             }
 
 
-            ResolveMatchResult(playerDeathCount, deadPlayerIsBot);
+            ResolveMatchResult(playerDeathCount, deadPlayerIsEnemy);
         }
 
         private void ResolveMatchResult(int playerDeathCount, bool isDeadPlayerEnemy) {

@@ -693,14 +693,14 @@ namespace Ui.Screens.Battle
         {
             // Tutorial steps are counted from zero, so 1 is added to give a one-based match number
             // for the log.
-            var taskId = _tutorialManager.GetTutorialStep() + 1;
+            var tutorialMatchNumber = _tutorialManager.GetTutorialStep() + 1;
 
             var userProperties = new Dictionary<string, object>();
-            userProperties.Add(UserPropertyName.TutorialMatch.ToString(), taskId);
+            userProperties.Add(UserPropertyName.TutorialMatch.ToString(), tutorialMatchNumber);
 
             _eventLogger.LogEventWithListUserDataEvent(eventName, userProperties);
 
-            DLog.InfoFormat(message, taskId);
+            DLog.InfoFormat(message, tutorialMatchNumber);
         }
     }
 }

@@ -465,7 +465,7 @@ namespace Ui.Screens.Battle
             {
                 AnswerButtonView answerButton = AnswerButtons[index];
 
-                float scaleIndex = 1f;
+                float targetScale = 1f;
 
                 if (answerButton.RectTransform != null)
                 {
@@ -478,7 +478,7 @@ namespace Ui.Screens.Battle
                     // SetEase is applied to the returned sequence, not to the single tween.
                     sequence.Insert(delay, answerButtonRectTransform.DOAnchorPosX(0f, 0.4f)).SetEase(Ease.OutQuad);
                     sequence.Insert(delay, answerButton.image.DOFade(0, 0.4f).From());
-                    sequence.Insert(delay + 0.4f, answerButtonRectTransform.DOScale(scaleIndex, 0.2f));
+                    sequence.Insert(delay + 0.4f, answerButtonRectTransform.DOScale(targetScale, 0.2f));
                 }
 
                 // The completion callback is only set once all buttons are queued, so the

@@ -180,7 +180,7 @@ namespace Ui.Screens.Shop
         /// Each call appends new slot instances and never clears old ones, so calling it twice for
         /// one section shows every product twice.
         /// </summary>
-        private void ShowProducts<T>(List<ShopProductModel> products, string productHolderPrefab, string itemHolderPrefab, GameObject container)
+        private void ShowProducts<T>(List<ShopProductModel> products, string productHolderPrefab, string slotsChildName, GameObject container)
         where T : IShopItemView
         {
             foreach (var product in products)
@@ -189,7 +189,7 @@ namespace Ui.Screens.Shop
                 var productHolder = Instantiate(productContainer);
                 // The slot parent is found by child name under the container; a missing child
                 // gives null and the slot lands at the root.
-                productHolder.gameObject.transform.SetParent(container.transform.FindChild(itemHolderPrefab), false);
+                productHolder.gameObject.transform.SetParent(container.transform.FindChild(slotsChildName), false);
 
                 var item = productHolder.GetComponent<T>();
                 item.SetProduct(product, _itemAssetByItemId);

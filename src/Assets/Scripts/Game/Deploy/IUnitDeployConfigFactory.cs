@@ -5,6 +5,6 @@ namespace Assets.Scripts.Game.Deploy
     /// </summary>
     public interface IUnitDeployConfigFactory
     {
-        UnitDeployConfig Create(float subLaneOffset, int startAheadMultiplier);
+        UnitDeployConfig Create(float subLaneOffset, int startAheadOffset);
     }
 }

@@ -7,19 +7,19 @@ namespace Assets.Scripts.Game.Deploy
     /// </summary>
     public class UnitDeployConfigFactory : IUnitDeployConfigFactory
     {
-        public UnitDeployConfig Create(float subLaneOffset, int startAheadMultiplier)
+        public UnitDeployConfig Create(float subLaneOffset, int startAheadOffset)
         {
             if (subLaneOffset > 1.0f || subLaneOffset < 0f)
             {
                 throw new ArgumentOutOfRangeException("Unit subLaneOffset is out of range ");
             }
 
-            if (startAheadMultiplier < 0)
+            if (startAheadOffset < 0)
             {
                 throw new ArgumentOutOfRangeException("Unit startAhead is out of range ");
             }
 
-            return new UnitDeployConfig(subLaneOffset, startAheadMultiplier);
+            return new UnitDeployConfig(subLaneOffset, startAheadOffset);
         }
     }
 }

@@ -93,8 +93,8 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
         {
             base.Start();
 
-            IApplicationComponent advertisingComponent = ApplicationContext.Get().GetApplicationComponent();
-            _soundFxManager = advertisingComponent.GetSoundFxManager();
+            IApplicationComponent applicationComponent = ApplicationContext.Get().GetApplicationComponent();
+            _soundFxManager = applicationComponent.GetSoundFxManager();
 
             // Each tab gets two listeners: this shared one plays the switch sound, and the
             // tab-specific one below changes the content.
@@ -105,7 +105,7 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
             CollectionTab.onClick.AddListener(OnCollectionTabButtonPressed);
             LockedTab.onClick.AddListener(OnLockedTabButtonPressed);
             ComingSoonTab.onClick.AddListener(OnComingSoonTabButtonPressed);
-            _uiHighlightView = advertisingComponent.GetUIHighlightView();
+            _uiHighlightView = applicationComponent.GetUIHighlightView();
             _billboardHintFactory = new BillboardHintFactory();
 
             _collectionScroll = transform.GetComponent<ScrollRect>();
@@ -122,7 +122,7 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
             // twice would register the view twice.
             if (_cardSelectionPresenter == null)
             {
-                IApplicationComponent component = advertisingComponent;
+                IApplicationComponent component = applicationComponent;
                 IPlayerRepository playerRepository = component.GetPlayerRepository();
                 IUnitDefinitionRepository unitRepository = component.GetUnitDefinitionRepository();
                 IPlayerUnitCollectionRepository collectionRepository = component.GetPlayerUnitCollectionRepository();

@@ -173,21 +173,21 @@ namespace Assets.Scripts.Ui.Screens.PolicyAndService
             for (var i = startIndex; i <= lastIndex; i++)
             {
                 var position = getPosition();
-                var x2 = position * position;
+                var positionSquared = position * position;
                 if (i >= 0 && i < _ageNumberViews.Count)
                 {
                     var ageNumberView = _ageNumberViews[i];
                     
-                    var y21 = -x2 + 1;
-                    ageNumberView.ageValue.fontSize = (int) (_maxFontSize * StyleCurve.Evaluate(y21));
+                    var fontCurveInput = -positionSquared + 1;
+                    ageNumberView.ageValue.fontSize = (int) (_maxFontSize * StyleCurve.Evaluate(fontCurveInput));
 
-                    var v2Positive = -Mathf.Abs(position) + 1;
-                    var value = new Vector3(0.34f, 0.34f, 0.85f);
-                    var value2 = new Vector3(0.83f, 0.83f, 1.00f);
-                    var v = Vector3.Lerp(value2, value, v2Positive);
-                    var x1 = Mathf.Lerp(0, 1, v2Positive);
+                    var centerCloseness = -Mathf.Abs(position) + 1;
+                    var centerColor = new Vector3(0.34f, 0.34f, 0.85f);
+                    var edgeColor = new Vector3(0.83f, 0.83f, 1.00f);
+                    var color = Vector3.Lerp(edgeColor, centerColor, centerCloseness);
+                    var alphaCurveInput = Mathf.Lerp(0, 1, centerCloseness);
                     
-                    ageNumberView.ageValue.color = new Color(v.x,v.y, v.z, StyleCurve.Evaluate(x1));
+                    ageNumberView.ageValue.color = new Color(color.x,color.y, color.z, StyleCurve.Evaluate(alphaCurveInput));
                 }
                 
                 float getPosition()
