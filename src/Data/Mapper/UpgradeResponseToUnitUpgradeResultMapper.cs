@@ -38,8 +38,7 @@ namespace Data.Mapper
 
             Unit oldUnit = ToUnit(upgradeResponse.oldUnitResponse);
             Unit newUnit = ToUnit(upgradeResponse.newUnitResponse);
-            var currentPlayerProgress = upgradeResponse.resultingPlayerProgressResponse;
-            var newPlayerProgress = _playerProgressMapper.Map(currentPlayerProgress);
+            var newPlayerProgress = _playerProgressMapper.Map(upgradeResponse.resultingPlayerProgressResponse);
 
             // The progress before the upgrade comes from the stored player, so a player must be
             // stored first or Get returns null and this throws.

@@ -39,8 +39,7 @@ namespace Game.Dome
 
         protected override void Execute(List<GameEntity> entities)
         {
-            var healthBarName = AssetName;
-            var pool = _poolRepository.GetPool(healthBarName, () => Utils.Assets.Instantiate<GameObject>(healthBarName));
+            var pool = _poolRepository.GetPool(AssetName, () => Utils.Assets.Instantiate<GameObject>(AssetName));
 
             // Two bars are taken from the pool on each run, and local and enemy entities share
             // them by side.
@@ -49,14 +48,14 @@ namespace Game.Dome
 
             foreach (var entity in entities)
             {
-                AddHealthBar(entity, entity.isEnemy ? _remoteHealthBar : _localHealthBar, healthBarName);
+                AddHealthBar(entity, entity.isEnemy ? _remoteHealthBar : _localHealthBar, AssetName);
                 SetTarget(entity);
             }
 
             // Every player entity gets a bar again on each run, not only newly added ones.
             foreach (var p in _playerGroup.GetEntities())
             {
-                AddHealthBar(p, p.isEnemy ? _remoteHealthBar : _localHealthBar, healthBarName);
+                AddHealthBar(p, p.isEnemy ? _remoteHealthBar : _localHealthBar, AssetName);
                 SetLife(p);
             }
         }

@@ -41,13 +41,12 @@ namespace Game.View
 
         private void InitializeEffectsPool()
         {
-            var prefix = EffectsPath;
             // Loads every prefab under the effects folder; pool keys are the folder name joined
             // to the asset name with a path separator.
-            var resources = Resources.LoadAll<GameObject>(prefix);
+            var resources = Resources.LoadAll<GameObject>(EffectsPath);
 
             var assetContainers = resources
-                .Select((asset) => new AssetContainer(prefix + "/" + asset.name, asset));
+                .Select((asset) => new AssetContainer(EffectsPath + "/" + asset.name, asset));
 
             AddGameObjectsToPool(assetContainers);
         }
@@ -64,7 +63,7 @@ namespace Game.View
                         .Select(prefix =>
                         {
                             var path = prefix + unit.GetCode();
-                            var asset = Resources.Load<GameObject>(prefix + unit.GetCode());
+                            var asset = Resources.Load<GameObject>(path);
                             return asset != null
                                 ? new AssetContainer(path, asset)
                                 : null;

@@ -287,7 +287,7 @@ namespace Ui.Screens.StatsScreen
             {
                 // Rows are instantiated only once per stat type; later calls restyle and refill
                 // the existing row.
-                root = (GameObject)Instantiate(StatContainerPrefab);
+                root = Instantiate(StatContainerPrefab);
             }
             SetContainerStyle(root, statType);
             // worldPositionStays false keeps the prefab's local layout under the container.
@@ -611,7 +611,7 @@ namespace Ui.Screens.StatsScreen
             GameObject prefab = Resources.Load(CharactersPath + modelName, typeof(GameObject)) as GameObject;
             if (prefab != null)
             {
-                _previewModelGo = GameObject.Instantiate(prefab) as GameObject;
+                _previewModelGo = GameObject.Instantiate(prefab);
                 _previewModelGo.transform.SetParent(ModelPreviewRoot, false);
                 _previewModelGo.transform.localPosition = Vector3.zero;
             }

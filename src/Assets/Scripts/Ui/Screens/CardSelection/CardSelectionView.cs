@@ -122,14 +122,13 @@ namespace Assets.Scripts.Ui.Screens.CardSelection
             // twice would register the view twice.
             if (_cardSelectionPresenter == null)
             {
-                IApplicationComponent component = applicationComponent;
-                IPlayerRepository playerRepository = component.GetPlayerRepository();
-                IUnitDefinitionRepository unitRepository = component.GetUnitDefinitionRepository();
-                IPlayerUnitCollectionRepository collectionRepository = component.GetPlayerUnitCollectionRepository();
-                IArenaRepository arenaRepository = component.GetArenaRepository();
-                CardMapper cardMapper = component.GetCardMapper();
-                Garvotor.Tutorial.ITutorialManager tutorialManager = component.GetTutorialManager();
-                IUserRepository userRepository = component.GetUserRepository();
+                IPlayerRepository playerRepository = applicationComponent.GetPlayerRepository();
+                IUnitDefinitionRepository unitRepository = applicationComponent.GetUnitDefinitionRepository();
+                IPlayerUnitCollectionRepository collectionRepository = applicationComponent.GetPlayerUnitCollectionRepository();
+                IArenaRepository arenaRepository = applicationComponent.GetArenaRepository();
+                CardMapper cardMapper = applicationComponent.GetCardMapper();
+                Garvotor.Tutorial.ITutorialManager tutorialManager = applicationComponent.GetTutorialManager();
+                IUserRepository userRepository = applicationComponent.GetUserRepository();
 
                 _cardSelectionPresenter = new CardSelectionPresenter(
                     playerRepository,

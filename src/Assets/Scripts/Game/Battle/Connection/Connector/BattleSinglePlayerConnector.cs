@@ -95,8 +95,7 @@ namespace Assets.Scripts.Game.Battle.Connection.Connector
             // commands keep piling up during that delay.
             if (_battlePlaying)
             {
-                float deltaTime = unscaledDeltaTime;
-                _nextTimeDispatchTime -= deltaTime;
+                _nextTimeDispatchTime -= unscaledDeltaTime;
                 // Fires at most once per frame, and the interval is added to the remaining time
                 // rather than replacing it, so a long frame is caught up over the following
                 // frames.
