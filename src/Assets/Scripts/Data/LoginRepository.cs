@@ -131,7 +131,7 @@ namespace Assets.Scripts.Data
             {
                 return;
             }
-            throw new LoginException("REST Client error", exception);
+            throw new LoginException(LoginException.ErrorRestClient, exception);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Assets.Scripts.Data
             {
                 return;
             }
-            throw new LoginException("Response mapping error", exception);
+            throw new LoginException(LoginException.ErrorResponseMapping, exception);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Assets.Scripts.Game.Simulation
 
         public Simulation(IBattleSystem systems, fint simulationRate, int lockStepRate, IEntityFactory entityFactory, string locaUserId)
         {
-            _accumulatedTime = fint.CreateFromInt(0);
+            _accumulatedTime = fint.zero;
             _simulationDeltaTime = simulationRate;
             _step = 1;
             _simulationTime = fint.zero;
@@ -93,9 +93,9 @@ namespace Assets.Scripts.Game.Simulation
                 float timeScale = Mathf.Lerp(MinTimeScale, MaxTimeScale, t);
                 UnityEngine.Time.timeScale = timeScale;
             }
-            else if (UnityEngine.Time.timeScale > 1f)
+            else if (UnityEngine.Time.timeScale > MinTimeScale)
             {
-                UnityEngine.Time.timeScale = 1f;
+                UnityEngine.Time.timeScale = MinTimeScale;
             }
         }
 

@@ -195,7 +195,7 @@ namespace Assets.Scripts.Game.Battle.TestServer
 
                             // Only version 1 is accepted. Any other version gets an error response
                             // and the InvalidLogin state, and both lists remove such clients.
-                            if (clientVersion == 1)
+                            if (clientVersion == CLIENT_VERSION)
                             {
                                 player = new BattlePlayerData();
                                 player.Id = cmdLogin.PlayerId;

@@ -125,7 +125,7 @@ namespace Assets.Scripts.Game.Battle.Connection.Connector
         {
             // Each time command covers 4 steps; at 20 steps per second it fires every 0.2 s, and
             // steps 4, 8, 12 give lock steps 1, 2, 3.
-            int deltaTimeInBattleSteps = 4;
+            int deltaTimeInBattleSteps = DelayBetweenTimeDispatchInSteps;
             float deltaTime = (float) deltaTimeInBattleSteps/(float) _battleStepsPerSecond;
             _nextTimeDispatchTime += deltaTime;
             _battleSteps += deltaTimeInBattleSteps;
@@ -140,7 +140,7 @@ namespace Assets.Scripts.Game.Battle.Connection.Connector
         /// </summary>
         private int GetCurrentTimeStep()
         {
-            return _battleSteps + 4;
+            return _battleSteps + DelayBetweenTimeDispatchInSteps;
         }
 
         /// <summary>
@@ -151,13 +151,13 @@ namespace Assets.Scripts.Game.Battle.Connection.Connector
         {
             if (forcedTimeStep >= 0)
             {
-                command.LockStepId = forcedTimeStep / 4;
+                command.LockStepId = forcedTimeStep / DelayBetweenTimeDispatchInSteps;
             }
             else
             {
                 // The decimal cast keeps the division exact before rounding up; with 4 steps per
                 // lock step this is always a whole number.
-                command.LockStepId = (int)Math.Ceiling((decimal)GetCurrentTimeStep() / 4);
+                command.LockStepId = (int)Math.Ceiling((decimal)GetCurrentTimeStep() / DelayBetweenTimeDispatchInSteps);
             }
             _pendingCommands.Enqueue(command);
         }
@@ -209,15 +209,15 @@ namespace Assets.Scripts.Game.Battle.Connection.Connector
 
         private void HandleFindBattleCommand(BattleCommand command)
         {
-            // These values must match the divisor of 4 and the 20 steps per second hard-coded
-            // above, or lock step ids will drift.
+            // These values share their constants with the time commands above, so lock step ids
+            // do not drift.
             _battleInfo = new BattleInfoData();
-            _battleStepsPerSecond = 20;
+            _battleStepsPerSecond = StepsPerSecond;
             _battleDurationInSteps = 60 * 60;
             _deltaTimeInBattleSteps = 100;
             _battleSteps = 0;
-            _battleInfo.StepsPerLockStep = 4;
-            _battleInfo.StepsPerSecond = 20;
+            _battleInfo.StepsPerLockStep = DelayBetweenTimeDispatchInSteps;
+            _battleInfo.StepsPerSecond = StepsPerSecond;
             _battleInfo.players = new BattlePlayerData[2];
 
             var playerInfo = new BattlePlayerData();
