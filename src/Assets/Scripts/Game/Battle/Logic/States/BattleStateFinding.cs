@@ -186,7 +186,6 @@ namespace Assets.Scripts.Game.Battle.Logic.States
                 _findOpponentSubscription.Dispose();
                 _findOpponentSubscription = null;
             }
-            _waitingFindOpponent = false;
             stateMachine.Disconnect();
             stateMachine.SwitchToState(BattleState.None);
         }
