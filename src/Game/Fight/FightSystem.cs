@@ -47,15 +47,13 @@ namespace Game.Fight
             }
 
             // At most MaxTargets victims are hit, in the order the prioritizer sorted them.
-            int attacks = 0; 
             List<GameEntity> attacked = new List<GameEntity>();
             foreach (GameEntity victim in attacker.targets.Targets)
             {
-                if (attacks < attacker.attackDamage.MaxTargets)
+                if (attacked.Count < attacker.attackDamage.MaxTargets)
                 {
                     AttackEntity(attacker, victim);
                     attacked.Add(victim);
-                    attacks++;
                 }
             }
 
